@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class NewBehaviourScript : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

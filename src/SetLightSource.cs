@@ -1,0 +1,54 @@
+using UnityEngine;
+
+public class SetLightSource : MonoBehaviour {
+
+    bool Parent_IsLive = false;
+    public GameObject PlayerPlane;
+
+    public Vector3 m_vPosY = new Vector3(0, 10, 221);
+
+	void Start () 
+    {
+        PlayerPlane = GameObject.FindWithTag("Player");
+	}
+
+    public void ReInitPlayer()
+    {
+        PlayerPlane = GameObject.FindWithTag("Player");
+    }
+	void Update () 
+    {
+        // Re-attach when the parent is no longer the player, which happens once the player
+        // aircraft is replaced.
+        if ( gameObject.transform.parent != null && gameObject.transform.parent.tag != "Player" )
+        {
+            Parent_IsLive = false;
+        }
+
+        if (!Parent_IsLive)
+        {
+            GameObject PlayerPlane = GameObject.FindWithTag("Player");
+            if (PlayerPlane != null)
+            {
+                Parent_IsLive = true;
+                // Position is set in world space before parenting, so the offset is kept relative
+                // to the new player.
+                gameObject.transform.position = new Vector3(0, 5, 213);
+                gameObject.transform.parent = PlayerPlane.transform;
+                
+            }
+        }
+	}
+    /// <summary>
+    /// Follows the player in x and z but holds y at m_vPosY.y, which is 10 by default.
+    /// </summary>
+    public void NewUpdate()
+    {
+        if(PlayerPlane != null)
+        {
+            Vector3 txVector3 = PlayerPlane.transform.position;
+            txVector3.y = m_vPosY.y;
+            gameObject.transform.position = txVector3;
+        }
+    }
+}
