@@ -1,0 +1,58 @@
+// Stand-in for NGUI's UIPanel, UISlider and UIGrid: the panel that holds widgets, a slider's value
+// and a grid that lays out its children in cells.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+public class UIPanel : MonoBehaviour
+{
+    /// <summary>Number of times the panel was asked to rebuild what it draws.</summary>
+    public int refreshCount;
+
+    public void Refresh() { refreshCount++; }
+}
+
+public class UISlider : MonoBehaviour
+{
+    [SerializeField] float rawValue = 1f;
+
+    public float sliderValue
+    {
+        get { return rawValue; }
+        set { rawValue = Mathf.Clamp01(value); }
+    }
+}
+
+public class UIGrid : MonoBehaviour
+{
+    public enum Arrangement { Horizontal, Vertical }
+
+    public Arrangement arrangement = Arrangement.Horizontal;
+    public int maxPerLine = 0;
+    public float cellWidth = 200f;
+    public float cellHeight = 200f;
+    public bool sorted = false;
+    public bool hideInactive = true;
+
+    /// <summary>Places the children in cells from the top left, a row (or column) of maxPerLine at a time.</summary>
+    public void Reposition()
+    {
+        List<Transform> children = new List<Transform>();
+        foreach (Transform child in transform)
+            if (!hideInactive || child.gameObject.activeSelf) children.Add(child);
+        if (sorted) children = children.OrderBy(c => c.name, System.StringComparer.Ordinal).ToList();
+        int x = 0, y = 0;
+        foreach (Transform t in children)
+        {
+            float depth = t.localPosition.z;
+            t.localPosition = arrangement == Arrangement.Horizontal
+                ? new Vector3(cellWidth * x, -cellHeight * y, depth)
+                : new Vector3(cellWidth * y, -cellHeight * x, depth);
+            if (++x >= maxPerLine && maxPerLine > 0)
+            {
+                x = 0;
+                ++y;
+            }
+        }
+    }
+}
