@@ -1,6 +1,6 @@
 using UnityEngine;
 using LitJson;
-using Global;
+using static Global;
 using System;
 
 public class FriendData

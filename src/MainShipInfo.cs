@@ -1,0 +1,14 @@
+/// <summary>
+/// A main ship the player holds: Idx is its slot in the inventory, Id its plane data id.
+/// </summary>
+public class MainShipInfo
+{
+	public int Idx;
+	public int Id;
+	public bool IsLocked;
+
+	public QDataPlaneAbility Detail
+	{
+		get { return QGameDataMgr.Get.FindPlaneAbilityData(Id); }
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A friend's score record; no fields are read yet.
+/// </summary>
+public class ScoreData
+{
+}

@@ -1,0 +1,35 @@
+/// <summary>
+/// UI text ids; each value is the ID of its row in the UI text table.
+/// </summary>
+public enum eUIText
+{
+	MSG_LoginGuestText = 1,
+	MSG_LevelText = 2,
+	MSG_BtnComfirm = 3,
+	MSG_BtnNoEquip = 4,
+	MSG_Strongest = 5,
+	MSG_ATKUp = 6,
+	MSG_ATKHighest = 7,
+	MSG_CurrentATK = 8,
+	MSG_SubPlaneUpgrade = 9,
+	MSG_FitSubText = 10,
+	MSG_FightingCapacity = 11,
+	MSG_FightingMainCapacity = 12,
+	MSG_FavorInstruction = 13,
+	MSG_PlaneBookMarkTitle = 14,
+	MSG_PlaneBookMarkToolTip = 15,
+	MSG_Loading_Text4 = 16,
+	MSG_PackageItem_Warning = 17,
+	MSG_TagCountText = 18,
+	MSG_TagSelectText = 19,
+	MSG_TagSelectText2 = 20,
+	MSG_TagSelectText3 = 21,
+	MSG_TagTitleText = 22,
+	MSG_TagTitleText2 = 23,
+	MSG_Cube_Title = 24,
+	MSG_Cube_Text2 = 25,
+	MSG_Cube_Text3 = 26,
+	MSG_Cube_Effect_Text1 = 27,
+	MSG_Cube_Effect_Text2 = 28,
+	MSG_Cube_Effect_Button_Text2 = 29,
+}
