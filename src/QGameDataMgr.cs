@@ -148,4 +148,13 @@ public class QGameDataMgr
 	{
 		return Find<QDataMessage>(GAME_DATA_TYPE.eMessage, id);
 	}
+
+	/// <summary>
+	/// The message's text; empty when the table has no such message.
+	/// </summary>
+	public string FindMessageString(eMessage id)
+	{
+		QDataMessage data = FindMessage((int)id);
+		return data != null ? data.Context : string.Empty;
+	}
 }

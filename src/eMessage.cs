@@ -8,4 +8,6 @@ public enum eMessage
 	MSG_PayPackageBuy = 203,
 	MSG_ResultSyncFailed = 204,
 	MSG_ASK_MANJI = 205,
+	MSG_BuyOK = 206,
+	MSG_BuyFail = 207,
 }

@@ -75,3 +75,46 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { played.Add(clip); }
     }
 }
+
+namespace UnityEngine
+{
+    /// <summary>A particle effect; nothing is drawn, but its playback clock runs while it plays,
+    /// from the moment its object turns on.</summary>
+    public class ParticleSystem : MonoBehaviour
+    {
+        public float startLifetime = 1f;
+        public float duration = 1f;
+        public bool loop;
+        public bool playOnAwake = true;
+        public float time;
+        bool playing;
+
+        public bool isPlaying { get { return playing; } }
+
+        public void Play()
+        {
+            time = 0f;
+            playing = true;
+        }
+
+        public void Stop() { playing = false; }
+
+        void OnEnable()
+        {
+            if (playOnAwake) Play();
+        }
+
+        void Update()
+        {
+            if (!playing) return;
+            time += Time.deltaTime;
+            if (time < duration) return;
+            if (loop) time -= duration;
+            else
+            {
+                time = duration;
+                playing = false;
+            }
+        }
+    }
+}

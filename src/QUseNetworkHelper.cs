@@ -1,0 +1,98 @@
+using UnityEngine;
+using System;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using LitJson;
+
+/// <summary>
+/// The game's requests to its server: each is serialized with LitJson, hashed over its [QHash]
+/// fields and sent; the answer's ResultCode tells success (0) from failure.
+/// </summary>
+public class QUseNetworkHelper
+{
+	static QUseNetworkHelper m_Instance = null;
+
+	public static QUseNetworkHelper Get
+	{
+		get
+		{
+			if (m_Instance == null)
+			{
+				m_Instance = new QUseNetworkHelper();
+			}
+			return m_Instance;
+		}
+	}
+
+	/// <summary>
+	/// Sends a request and returns the server's answer.
+	/// </summary>
+	JsonData Send(string api, object request)
+	{
+		string body = JsonMapper.ToJson(request);
+		string answer = GameServer.Receive(api, body, MakeHash(request));
+		return JsonMapper.ToObject(answer);
+	}
+
+	static bool IsSuccess(JsonData answer)
+	{
+		return (int)answer["ResultCode"] == 0;
+	}
+
+	/// <summary>
+	/// MD5 over the request's [QHash] fields, in the order they are declared.
+	/// </summary>
+	static string MakeHash(object request)
+	{
+		StringBuilder values = new StringBuilder();
+		foreach (FieldInfo field in request.GetType().GetFields())
+		{
+			if (field.IsDefined(typeof(QHashAttribute), false))
+			{
+				values.Append(field.GetValue(request)).Append('|');
+			}
+		}
+		using (MD5 md5 = MD5.Create())
+		{
+			byte[] digest = md5.ComputeHash(Encoding.UTF8.GetBytes(values.ToString()));
+			return BitConverter.ToString(digest).Replace("-", "").ToLowerInvariant();
+		}
+	}
+
+	/// <summary>
+	/// Logs in behind the LOGIN_PROCESS wait, which the login scene closes once the lobby is
+	/// loaded; a success keeps the session token.
+	/// </summary>
+	public void SendAuth_LD(REQ_AUTH_LD data)
+	{
+		WaitNetworkMgr.Get.Show("LOGIN_PROCESS", false);
+		JsonData answer = Send("AUTH_LD", data);
+		if (IsSuccess(answer))
+		{
+			Global.AccountInfo.AccessToken = (string)answer["accesstoken"];
+		}
+	}
+
+	public void ShowBuyOK()
+	{
+		ShowBuyResult(eMessage.MSG_BuyOK);
+	}
+
+	public void ShowBuyFail()
+	{
+		ShowBuyResult(eMessage.MSG_BuyFail);
+	}
+
+	/// <summary>
+	/// Closes the payment wait if it is up and shows the outcome.
+	/// </summary>
+	void ShowBuyResult(eMessage message)
+	{
+		if (WaitNetworkMgr.Get.IsUse("Payment"))
+		{
+			WaitNetworkMgr.Get.Hide("Payment");
+		}
+		CommonMessageBox.Get.SendMsg(message, CommonMessageBox.MessageType.Message_OK);
+	}
+}
