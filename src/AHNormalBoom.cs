@@ -73,7 +73,7 @@ public class AHNormalBoom : MonoBehaviour {
     IEnumerator OnDelayRecord(string Sname)
     {
         yield return new WaitForSeconds(0.5f);
-        MelderioNet.Track_sClickAirBomOrDaZhaoUI(Sname);
+        LokiNet.Track_sClickAirBomOrDaZhaoUI(Sname);
     }
 
         
@@ -84,7 +84,7 @@ public class AHNormalBoom : MonoBehaviour {
 
             return;
         }
-        MelderioNet.Track_sClickAirBomOrDaZhaoUI("AirBom");
+        LokiNet.Track_sClickAirBomOrDaZhaoUI("AirBom");
         StartCoroutine(OnDelayRecord("AirBom"));
         OnClick_AirBomb();
 	}
@@ -107,13 +107,13 @@ public class AHNormalBoom : MonoBehaviour {
     {
         Time.timeScale = 1;
 
-        MelderioNetSDKController.PurchaseSuccessEvent -= OnSkyNetPurchaseAirBomb;
-        MelderioNetSDKController.PurchaseFailedEvent -= OnSkyNetPurchaseFailed;
+        LokiNetSDKController.PurchaseSuccessEvent -= OnSkyNetPurchaseAirBomb;
+        LokiNetSDKController.PurchaseFailedEvent -= OnSkyNetPurchaseFailed;
         WaitNetworkMgr.Get.Hide("Payment");
         m_bLockNormalBoomClick = false;
         // Only the fast-bomb product grants stock; any other product ID just closes the waiting
         // state.
-        if (featureID.Equals((MelderioNet.ProductsEnum.STOREITEM_FASTBOMB).ToString()))
+        if (featureID.Equals((LokiNet.ProductsEnum.AirHunter_FastBomb).ToString()))
         {
             int Num = Global.PlayerInfo.GameInfo.GetSlowChance();
             // A purchase adds two bombs; this path fires one without spending stock, so the buyer
@@ -140,8 +140,8 @@ public class AHNormalBoom : MonoBehaviour {
     public void OnSkyNetPurchaseFailed(string sItemID)
     {
         m_bLockNormalBoomClick = false;
-        MelderioNetSDKController.PurchaseSuccessEvent -= OnSkyNetPurchaseAirBomb;
-        MelderioNetSDKController.PurchaseFailedEvent -= OnSkyNetPurchaseFailed;
+        LokiNetSDKController.PurchaseSuccessEvent -= OnSkyNetPurchaseAirBomb;
+        LokiNetSDKController.PurchaseFailedEvent -= OnSkyNetPurchaseFailed;
 
         Time.timeScale = 1;
 
@@ -169,7 +169,7 @@ public class AHNormalBoom : MonoBehaviour {
              // Zero or negative stock opens the buy panel rather than firing.
              if (hasBomb <= 0)
              {
-                 bompanel.Show(MelderioNet.ProductsEnum.STOREITEM_FASTBOMB);
+                 bompanel.Show(LokiNet.ProductsEnum.AirHunter_FastBomb);
              }
              else
              {
@@ -186,18 +186,18 @@ public class AHNormalBoom : MonoBehaviour {
     {
         // Removing before adding keeps exactly one subscription each, so repeated calls never fire
         // the handlers twice.
-        MelderioNetSDKController.PurchaseSuccessEvent -= OnSkyNetPurchaseAirBomb;
-        MelderioNetSDKController.PurchaseFailedEvent -= OnSkyNetPurchaseFailed;
+        LokiNetSDKController.PurchaseSuccessEvent -= OnSkyNetPurchaseAirBomb;
+        LokiNetSDKController.PurchaseFailedEvent -= OnSkyNetPurchaseFailed;
 
-        MelderioNetSDKController.PurchaseSuccessEvent += OnSkyNetPurchaseAirBomb;
-        MelderioNetSDKController.PurchaseFailedEvent += OnSkyNetPurchaseFailed;
+        LokiNetSDKController.PurchaseSuccessEvent += OnSkyNetPurchaseAirBomb;
+        LokiNetSDKController.PurchaseFailedEvent += OnSkyNetPurchaseFailed;
         
         m_bLockNormalBoomClick = true;
         WaitNetworkMgr.Get.Show("Payment", false);
           
         // Pauses gameplay for the payment; both purchase handlers set it back to 1.
         Time.timeScale = 0;
-        MelderioNet.PurchaseProduct((MelderioNet.ProductsEnum.STOREITEM_FASTBOMB).ToString());
+        LokiNet.PurchaseProduct((LokiNet.ProductsEnum.AirHunter_FastBomb).ToString());
         Debug.LogError("__DirectUse_OnClick_DaZhaob AirHunter_FastBomb____");
    
     }

@@ -8,6 +8,8 @@ using System.Text;
 public static class Global
 {
 	public static PlayerInfo PlayerInfo = new PlayerInfo();
+	public static FavorDataMng FavorDataMng = new FavorDataMng();
+	public static PrefabMgr PrefabMgr = new PrefabMgr();
 
 	public static QGameDataMgr GameDataMgr
 	{

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// What the player holds: main ships, sub ships and store items.
+/// What the player holds: main ships, sub ships and store items (counted by kind).
 /// </summary>
 public class Inventory
 {
@@ -19,8 +19,31 @@ public class Inventory
 		return SubShipList.Find(s => s.Idx == idx);
 	}
 
-	public ItemInfo FindStoreItem(int id)
+	/// <summary>
+	/// The held items of the kind the store item belongs to; null when none are held.
+	/// </summary>
+	public ItemInfo FindStoreItem(int storeItemID)
 	{
-		return ItemList.Find(i => i.Id == id);
+		QDataStore data = QGameDataMgr.Get.FindStoreData(storeItemID);
+		if (data == null)
+		{
+			return null;
+		}
+		return ItemList.Find(i => i.ValueType == (STOREITEM_VALUETYPE)data.ItemGroup);
+	}
+
+	/// <summary>
+	/// Sets how many items of a kind the player holds.
+	/// </summary>
+	public void SetStoreItem(STOREITEM_VALUETYPE type, int quantity)
+	{
+		ItemInfo item = ItemList.Find(i => i.ValueType == type);
+		if (item == null)
+		{
+			item = new ItemInfo();
+			item.ValueType = type;
+			ItemList.Add(item);
+		}
+		item.Quantity = quantity;
 	}
 }

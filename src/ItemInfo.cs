@@ -1,8 +1,8 @@
 /// <summary>
-/// A store item the player holds and how many.
+/// A kind of store item the player holds and how many.
 /// </summary>
 public class ItemInfo
 {
-	public int Id;
+	public STOREITEM_VALUETYPE ValueType;
 	public int Quantity;
 }

@@ -6,6 +6,8 @@ public class MainShipInfo
 	public int Idx;
 	public int Id;
 	public bool IsLocked;
+	public WeaponInfo Weapon = new WeaponInfo();
+	public BombInfo Bomb = new BombInfo();
 
 	public QDataPlaneAbility Detail
 	{

@@ -6,6 +6,10 @@ public class PlayerInfo
 	public string UserID = string.Empty;
 	public int Core;
 	public int Crystal;
+	/// <summary>
+	/// Set once the player has bought the gold package.
+	/// </summary>
+	public bool IsHaveGold;
 
 	public GameInfo GameInfo = new GameInfo();
 	public Inventory Inventory = new Inventory();

@@ -46,6 +46,7 @@ public class QGameDataMgr
 		Define<QDataEnemyAbility>(GAME_DATA_TYPE.eEnemyAbility, "EnemyAbility", QDataEnemyAbility.Create, d => d.EnemyID);
 		Define<QDataUIText>(GAME_DATA_TYPE.eUItext, "UIText", QDataUIText.Create, d => d.ID);
 		Define<QDataMessage>(GAME_DATA_TYPE.eMessage, "Message", QDataMessage.Create, d => d.ID);
+		Define<QDataStore>(GAME_DATA_TYPE.eStore, "Store", QDataStore.Create, d => d.StoreItemID);
 		Define<QDataPartsAbility>(GAME_DATA_TYPE.ePartsAbility, "PartsAbility", QDataPartsAbility.Create, d => d.PartsID);
 	}
 
@@ -137,6 +138,11 @@ public class QGameDataMgr
 	public QDataPartsAbility FindPartsAbilityItem(int partsID)
 	{
 		return Find<QDataPartsAbility>(GAME_DATA_TYPE.ePartsAbility, partsID);
+	}
+
+	public QDataStore FindStoreData(int storeItemID)
+	{
+		return Find<QDataStore>(GAME_DATA_TYPE.eStore, storeItemID);
 	}
 
 	public QDataUIText FindUIText(eUIText id)

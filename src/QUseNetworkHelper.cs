@@ -95,4 +95,17 @@ public class QUseNetworkHelper
 		}
 		CommonMessageBox.Get.SendMsg(message, CommonMessageBox.MessageType.Message_OK);
 	}
+
+	/// <summary>
+	/// Refreshes the money shown on the lobby's bottom menu, when the scene has one.
+	/// </summary>
+	public void BottomUIUpdate()
+	{
+		GameObject bottom = GameObject.FindWithTag("UI_CommonBottomMenu");
+		CommonBottomMenu menu = bottom != null ? bottom.GetComponent<CommonBottomMenu>() : null;
+		if (menu != null)
+		{
+			menu.UpdateInfo();
+		}
+	}
 }

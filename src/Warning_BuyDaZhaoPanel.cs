@@ -137,6 +137,7 @@ public class Warning_BuyDaZhaoPanel : MonoBehaviour
 	
 	public void CloseDialog()
 	{
+		AllChild.SetActiveRecursively(false);
 		Time.timeScale = 1f;
 		
 		if(Global.PlayerInfo.GameInfo.OnPause != null ) Global.PlayerInfo.GameInfo.OnPause( false );
