@@ -8,6 +8,8 @@ public class GameInfo
 	public int CurrentMainShipIdx = 1;
 	public int CurrentSubShipIdx = 1;
 
+	public int Combo = 0;
+
 	int m_SlowChance = 0;
 	int m_BombChance = 0;
 
@@ -24,6 +26,14 @@ public class GameInfo
 	/// </summary>
 	public Action<int> OnBossAppeared;
 	public Action OnBossDisappeared;
+	/// <summary>
+	/// Raised when the player continues after losing the ship.
+	/// </summary>
+	public Action OnContinueGame;
+	/// <summary>
+	/// Raised when a level-1 fight tutorial step is done.
+	/// </summary>
+	public Action OnFightTutorialActive;
 
 	public MainShipInfo CurrentMainShip
 	{

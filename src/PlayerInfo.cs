@@ -10,6 +10,10 @@ public class PlayerInfo
 	/// Set once the player has bought the gold package.
 	/// </summary>
 	public bool IsHaveGold;
+	/// <summary>
+	/// How far the player is through the fight tutorial.
+	/// </summary>
+	public int FightGuideStep;
 
 	public GameInfo GameInfo = new GameInfo();
 	public Inventory Inventory = new Inventory();

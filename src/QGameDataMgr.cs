@@ -47,6 +47,7 @@ public class QGameDataMgr
 		Define<QDataUIText>(GAME_DATA_TYPE.eUItext, "UIText", QDataUIText.Create, d => d.ID);
 		Define<QDataMessage>(GAME_DATA_TYPE.eMessage, "Message", QDataMessage.Create, d => d.ID);
 		Define<QDataStore>(GAME_DATA_TYPE.eStore, "Store", QDataStore.Create, d => d.StoreItemID);
+		Define<QDataBossApper>(GAME_DATA_TYPE.eBossAppear, "BossAppear", QDataBossApper.Create, d => d.BossIndex);
 		Define<QDataPartsAbility>(GAME_DATA_TYPE.ePartsAbility, "PartsAbility", QDataPartsAbility.Create, d => d.PartsID);
 	}
 
@@ -143,6 +144,11 @@ public class QGameDataMgr
 	public QDataStore FindStoreData(int storeItemID)
 	{
 		return Find<QDataStore>(GAME_DATA_TYPE.eStore, storeItemID);
+	}
+
+	public QDataBossApper FindBossAppearData(int bossIndex)
+	{
+		return Find<QDataBossApper>(GAME_DATA_TYPE.eBossAppear, bossIndex);
 	}
 
 	public QDataUIText FindUIText(eUIText id)

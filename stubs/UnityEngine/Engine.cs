@@ -74,6 +74,20 @@ namespace UnityEngine
             Resources.Clear();
         }
 
+        /// <summary>The host's part: makes a hierarchy built in code (inactive, so nothing woke)
+        /// into a prefab asset. It leaves the scene, so it gets no messages and no lookup finds it,
+        /// and it is active, so Instantiate makes active scene copies of it.</summary>
+        public static GameObject MakePrefab(GameObject root)
+        {
+            foreach (GameObject g in Subtree(root).ToList())
+            {
+                g.isPrefab = true;
+                objects.Remove(g);
+            }
+            root.SetActiveFlag(true);
+            return root;
+        }
+
         internal static void Register(GameObject go) { objects.Add(go); }
 
         internal static List<GameObject> AllObjects() { return objects.Where(g => !g.destroyed).ToList(); }

@@ -12,6 +12,7 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool keepOnLoad;
+        internal bool isPrefab;
         bool m_Active = true;
         Transform m_Transform;
 
@@ -45,7 +46,7 @@ namespace UnityEngine
 
         public bool activeInHierarchy
         {
-            get { return !destroyed && m_Active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+            get { return !destroyed && !isPrefab && m_Active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
 
         /// <summary>The old activation property: reads whether the object is active in the scene.</summary>
@@ -61,6 +62,8 @@ namespace UnityEngine
             m_Active = value;
             Engine.Refresh(this);
         }
+
+        internal void SetActiveFlag(bool state) { m_Active = state; }
 
         public void SetActiveRecursively(bool state)
         {
