@@ -13,6 +13,8 @@ public class ChoicePlane  : MonoBehaviour
     public  ChoicePlane.EM_LeftOrRight _LeftOrRight;
     
    public List<MainShipInfo> FavorListPlane  = new List<MainShipInfo>();
+    public UISprite ShipSprite;
+    public UILabel PriceLabel;
 
     void Start()
     {
@@ -53,26 +55,28 @@ public class ChoicePlane  : MonoBehaviour
     }
     public void Set_PlanePrice(int Plane_Price)
     {
-
-        
+        if (PriceLabel != null)
+            PriceLabel.text = Plane_Price.ToString();
     }
    
     /// <summary>
-    /// The Right side always returns false; Left, and any other value, returns true.
+    /// Shows the plane at ListID in the list; the Right side returns false when there is none,
+    /// Left, and any other value, returns true.
     /// </summary>
     public bool Set_ShipSprById(int ListID)
     {
-
-           
-        
         if (_LeftOrRight == ChoicePlane.EM_LeftOrRight.Left)
         {
-           
-
+            if (ListID < FavorListPlane.Count)
+                SetShipSprite(FavorListPlane[ListID]);
         }
         else if (_LeftOrRight == ChoicePlane.EM_LeftOrRight.Right)
         { 
-           
+            if (ListID < FavorListPlane.Count)
+            {
+                SetShipSprite(FavorListPlane[ListID]);
+                return true;
+            }
 
             Debug.Log("____________没得飞机来显示了_________!");
             return false;
@@ -85,7 +89,13 @@ public class ChoicePlane  : MonoBehaviour
     }
     public void Set_ShipSprByCurrMainPlane()
     {
-        
+        SetShipSprite(Global.PlayerInfo.CurrentMainShip);
+    }
+
+    void SetShipSprite(MainShipInfo ship)
+    {
+        if (ShipSprite != null && ship != null)
+            ShipSprite.spriteName = ship.Detail.Icon_Resource;
     }
     public void RemoveIndex()
     {

@@ -29,6 +29,14 @@ public class FavorDataMng
 	}
 
 	/// <summary>
+	/// The main ship index in each slot, -1 for an empty one.
+	/// </summary>
+	public int[] GetDataArr()
+	{
+		return Slots;
+	}
+
+	/// <summary>
 	/// Writes the slots to local storage.
 	/// </summary>
 	public void SaveData()

@@ -10,6 +10,12 @@ public static class Global
 	public static PlayerInfo PlayerInfo = new PlayerInfo();
 	public static FavorDataMng FavorDataMng = new FavorDataMng();
 	public static PrefabMgr PrefabMgr = new PrefabMgr();
+	public static ClientRuningTime ClientRuningTime = new ClientRuningTime();
+
+	/// <summary>
+	/// The lobby tab to open when the lobby loads.
+	/// </summary>
+	public static TopMenuEvent.TopMenuPanelType LobbyPanelType = TopMenuEvent.TopMenuPanelType.Panel_Hanger;
 
 	public static QGameDataMgr GameDataMgr
 	{

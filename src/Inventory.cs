@@ -19,6 +19,20 @@ public class Inventory
 		return SubShipList.Find(s => s.Idx == idx);
 	}
 
+	public MainShipInfo FindMainShipByDataId(int planeID)
+	{
+		return MainShipList.Find(s => s.Id == planeID);
+	}
+
+	/// <summary>
+	/// How many items of a kind the player holds in storage.
+	/// </summary>
+	public int FindStoreItemDataQuality(STORE_RETURN_TYPE returnType, STOREITEM_VALUETYPE type)
+	{
+		ItemInfo item = ItemList.Find(i => i.ValueType == type);
+		return item != null ? item.Quantity : 0;
+	}
+
 	/// <summary>
 	/// The held items of the kind the store item belongs to; null when none are held.
 	/// </summary>

@@ -6,6 +6,10 @@ public class MainShipInfo
 	public int Idx;
 	public int Id;
 	public bool IsLocked;
+	/// <summary>
+	/// The sortie slot the ship sits in, or -1.
+	/// </summary>
+	public int FavorCount = -1;
 	public WeaponInfo Weapon = new WeaponInfo();
 	public BombInfo Bomb = new BombInfo();
 

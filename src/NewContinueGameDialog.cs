@@ -508,11 +508,6 @@ public class NewContinueGameDialog : MonoBehaviour
 
 		if(featureID.Equals(LokiNet.ProductsEnum.Product_AirHunter_3.ToString())) 
         {
-			// Called twice on success: the first call already switches aircraft and drops an
-			// entry, so the second switches again when at least two entries remain.
-			// OnRequestContinue(false) then calls it a third time.
-			if(ContinueWithRightSelectionPlane() == false) return;
-			ContinueWithRightSelectionPlane();
 			OnRequestContinue(false);
 
 			QUseNetworkHelper.Get.ShowBuyOK();

@@ -15,6 +15,29 @@ public class PlayerInfo
 	/// </summary>
 	public int FightGuideStep;
 
+	/// <summary>
+	/// The best run in each ranking (index 1 is story mode).
+	/// </summary>
+	public PlayerBestContinueInfo[] PlayerBestContinueInfoForMode = new PlayerBestContinueInfo[]
+	{
+		new PlayerBestContinueInfo(), new PlayerBestContinueInfo(), new PlayerBestContinueInfo(),
+	};
+
+	/// <summary>
+	/// The story stage chosen to play, and the furthest one passed.
+	/// </summary>
+	public int nCurrentSelectStoryStageID;
+	public int nPassMaxStoryStageID;
+	public bool IsCrossMarketingPlay;
+
+	/// <summary>
+	/// Hell mode: the highest level reached and the level being played.
+	/// </summary>
+	public int HellModeMaxLevel;
+	public int HellModeCurrentLevel;
+	public bool IsHellModeNewLevel;
+	public bool IsHellStageClear;
+
 	public GameInfo GameInfo = new GameInfo();
 	public Inventory Inventory = new Inventory();
 	public PlayerBestContinueInfo playerBestContinueInfo = new PlayerBestContinueInfo();

@@ -108,6 +108,21 @@ public class QGameDataMgr
 		return Find<QDataPlaneAbility>(GAME_DATA_TYPE.ePlaneAbility, planeID);
 	}
 
+	/// <summary>
+	/// The first plane of the given type.
+	/// </summary>
+	public QDataPlaneAbility FindPlaneAbilityData(MAIN_PLANE_TYPE planeType)
+	{
+		foreach (QDataPlaneAbility data in GetDataTable(GAME_DATA_TYPE.ePlaneAbility).Values)
+		{
+			if (data.PlaneType == planeType)
+			{
+				return data;
+			}
+		}
+		return null;
+	}
+
 	public QDataSubAbility FindSubAbilityData(int subID)
 	{
 		return Find<QDataSubAbility>(GAME_DATA_TYPE.eSubAbility, subID);

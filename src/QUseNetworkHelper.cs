@@ -3,6 +3,7 @@ using System;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
+using System.Collections.Generic;
 using LitJson;
 
 /// <summary>
@@ -12,6 +13,11 @@ using LitJson;
 public class QUseNetworkHelper
 {
 	static QUseNetworkHelper m_Instance = null;
+
+	/// <summary>
+	/// The friends' scores from the last finish answer.
+	/// </summary>
+	public List<UserInfo> FriendRanking = new List<UserInfo>();
 
 	public static QUseNetworkHelper Get
 	{
@@ -28,7 +34,7 @@ public class QUseNetworkHelper
 	/// <summary>
 	/// Sends a request and returns the server's answer.
 	/// </summary>
-	JsonData Send(string api, object request)
+	public JsonData Send(string api, object request)
 	{
 		string body = JsonMapper.ToJson(request);
 		string answer = GameServer.Receive(api, body, MakeHash(request));
@@ -107,5 +113,62 @@ public class QUseNetworkHelper
 		{
 			menu.UpdateInfo();
 		}
+	}
+
+	public void SendGoldContinue(REQ_RELAYGAME data)
+	{
+		SendContinue("RELAYGAME", data);
+	}
+
+	public void SendGoldContinue_YuanJi(REQ_RELAYGAME data)
+	{
+		SendContinue("RELAYGAME_YUANJI", data);
+	}
+
+	public void SendGoldContinue_NextPlane(REQ_RELAYGAME data)
+	{
+		SendContinue("RELAYGAME_NEXTPLANE", data);
+	}
+
+	void SendContinue(string api, REQ_RELAYGAME data)
+	{
+		JsonData answer = Send(api, data);
+		if (!IsSuccess(answer))
+		{
+			Debug.LogError(api + " failed: " + answer.ToJson());
+		}
+	}
+
+	/// <summary>
+	/// Keeps the friends' scores from a finish answer.
+	/// </summary>
+	public void OnResFinishApplyFriend(RES_FINISHWARP res)
+	{
+		FriendRanking = res.FriendScore ?? new List<UserInfo>();
+	}
+
+	/// <summary>
+	/// Applies the player's own finish result: the core earned in the run, and the best record
+	/// when it was beaten.
+	/// </summary>
+	public void OnResFinishApplyMine(RES_FINISHWARP res)
+	{
+		PlayerInfo player = Global.PlayerInfo;
+		player.Core += res.Core;
+		if (res.HighScore > player.playerBestContinueInfo.score.GetSafty())
+		{
+			player.playerBestContinueInfo.score.SetSafty((int)res.HighScore);
+			player.playerBestContinueInfo.bossIndex.SetSafty(res.BossID);
+			player.playerBestContinueInfo.enemyIndex.SetSafty(res.EnemyID);
+		}
+	}
+
+	/// <summary>
+	/// Forgets the session before going back to the login scene.
+	/// </summary>
+	public void InitLoginScene()
+	{
+		Global.AccountInfo.AccessToken = null;
+		WaitNetworkMgr.Get.HideForce();
 	}
 }

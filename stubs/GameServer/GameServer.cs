@@ -15,11 +15,14 @@ public static class GameServer
     }
 
     public static readonly List<Request> Requests = new List<Request>();
-    static readonly Dictionary<string, int> failures = new Dictionary<string, int>();
+    static readonly Dictionary<string, KeyValuePair<int, string>> failures = new Dictionary<string, KeyValuePair<int, string>>();
     static int tokenCounter;
 
-    /// <summary>Makes the next request to api fail with the given result code.</summary>
-    public static void FailNext(string api, int resultCode) { failures[api] = resultCode; }
+    /// <summary>Makes the next request to api fail with the given result code and message.</summary>
+    public static void FailNext(string api, int resultCode, string message = "")
+    {
+        failures[api] = new KeyValuePair<int, string>(resultCode, message);
+    }
 
     public static void Clear()
     {
@@ -32,16 +35,27 @@ public static class GameServer
     {
         Requests.Add(new Request { Api = api, Body = body, Hash = hash });
         var answer = new JsonData();
-        if (failures.TryGetValue(api, out int code))
+        if (failures.TryGetValue(api, out var failure))
         {
             failures.Remove(api);
-            answer["ResultCode"] = code;
+            answer["ResultCode"] = failure.Key;
+            answer["Message"] = failure.Value;
             return answer.ToJson();
         }
         answer["ResultCode"] = 0;
         JsonData request = JsonMapper.ToObject(body);
         if (api == "AUTH_LD")
             answer["accesstoken"] = "token-" + request["userid"] + "-" + (++tokenCounter);
+        if (api == "FINISH_WARP")
+        {
+            // The run's result as the server records it.
+            answer["Core"] = request["core"];
+            answer["Score"] = request["score"];
+            answer["HighScore"] = request["get_score"];
+            answer["BossID"] = request["boss_id"];
+            answer["EnemyID"] = request["enemy_id"];
+            answer["StageLevel"] = request["stage_level"];
+        }
         return answer.ToJson();
     }
 }
