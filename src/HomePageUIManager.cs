@@ -57,6 +57,18 @@ public class HomePageUIManager : MonoBehaviour {
 
     void SetInfo()
     {
-
+        PlayerInfo player = Global.PlayerInfo;
+        if (null != Label_UserName)
+        {
+            Label_UserName.text = player.UserID;
+        }
+        if (null != Label_UserScore)
+        {
+            Label_UserScore.text = Global.UtilFunction.AddComaString(player.playerBestContinueInfo.score.GetSafty());
+        }
+        if (null != Sprite_UserIcon && null != player.CurrentMainShip)
+        {
+            Sprite_UserIcon.spriteName = player.CurrentMainShip.Detail.Icon_Resource;
+        }
     }
 }

@@ -9,6 +9,30 @@ public class Inventory
 	public List<SubShipInfo> SubShipList = new List<SubShipInfo>();
 	public List<ItemInfo> ItemList = new List<ItemInfo>();
 
+	public enum SALE_CATEGORY
+	{
+		SubAbility,
+	}
+
+	/// <summary>
+	/// The store's current sale in percent (one of QDataPlaneAbility.SaleArray), 0 for none.
+	/// </summary>
+	public int SalePercent = 0;
+
+	/// <summary>
+	/// The core an upgrade level costs, at the sale price while a sale runs.
+	/// </summary>
+	public int FindSaleMoney(SALE_CATEGORY category, int upgradeID)
+	{
+		QDataUpGradeSub data = QGameDataMgr.Get.FindUpgradeSubData(upgradeID);
+		if (data == null)
+		{
+			return 0;
+		}
+		int sale = System.Array.IndexOf(QDataPlaneAbility.SaleArray, SalePercent);
+		return sale < 0 ? data.RequireCore : data.RequireCoreSale[sale];
+	}
+
 	public MainShipInfo FindMainShip(int idx)
 	{
 		return MainShipList.Find(s => s.Idx == idx);

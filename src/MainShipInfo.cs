@@ -1,3 +1,5 @@
+using System.Collections;
+
 /// <summary>
 /// A main ship the player holds: Idx is its slot in the inventory, Id its plane data id.
 /// </summary>
@@ -12,6 +14,11 @@ public class MainShipInfo
 	public int FavorCount = -1;
 	public WeaponInfo Weapon = new WeaponInfo();
 	public BombInfo Bomb = new BombInfo();
+	public AbilityInfo Ability = new AbilityInfo();
+	/// <summary>
+	/// The parts installed, as PartsAbilityInfo, from slot 0 up.
+	/// </summary>
+	public ArrayList installedParts = new ArrayList();
 
 	public QDataPlaneAbility Detail
 	{

@@ -45,10 +45,19 @@ public class PlayerInfo
 	public MainShipInfo CurrentMainShip
 	{
 		get { return Inventory.FindMainShip(GameInfo.CurrentMainShipIdx); }
+		set { GameInfo.CurrentMainShipIdx = value.Idx; }
 	}
 
 	public SubShipInfo CurrentSub
 	{
 		get { return Inventory.FindSubShip(GameInfo.CurrentSubShipIdx); }
+	}
+
+	/// <summary>
+	/// Writes the player's local data to storage.
+	/// </summary>
+	public void UpdateLocalInfo()
+	{
+		DataSerializeMgr.Save();
 	}
 }

@@ -138,6 +138,11 @@ public class QGameDataMgr
 		return Find<QDataUpGradeAbility>(GAME_DATA_TYPE.eUpgradeAbility, abilityID);
 	}
 
+	public QDataUpGradeSub FindUpgradeSubData(int upgradeID)
+	{
+		return Find<QDataUpGradeSub>(GAME_DATA_TYPE.eUpgradeSub, upgradeID);
+	}
+
 	public QDataUpGradeBomb FindUpgradeBombData(int bombID)
 	{
 		return Find<QDataUpGradeBomb>(GAME_DATA_TYPE.eUpgradeBomb, bombID);

@@ -171,4 +171,64 @@ public class QUseNetworkHelper
 		Global.AccountInfo.AccessToken = null;
 		WaitNetworkMgr.Get.HideForce();
 	}
+
+	/// <summary>
+	/// Upgrades a main ship's part; a success moves the part to the new level and pays the core
+	/// its current level asked.
+	/// </summary>
+	public void SendUpgradeMain(REQ_UPGRADE_MAIN data)
+	{
+		if (!IsSuccess(Send("UPGRADE_MAIN", data)))
+		{
+			return;
+		}
+		MainShipInfo ship = Global.PlayerInfo.Inventory.FindMainShip(data.flight_idx);
+		switch ((ListItem_Upgrade.UI_UPGRADE_PARTS)data.upgrade_type)
+		{
+		case ListItem_Upgrade.UI_UPGRADE_PARTS.eMain_Weapon:
+			Global.PlayerInfo.Core -= ship.Weapon.Detail.RequireCore;
+			ship.Weapon.Id = data.upgrade_id;
+			break;
+		case ListItem_Upgrade.UI_UPGRADE_PARTS.eMain_Ability:
+			Global.PlayerInfo.Core -= ship.Ability.Detail.RequireCore;
+			ship.Ability.Id = data.upgrade_id;
+			break;
+		case ListItem_Upgrade.UI_UPGRADE_PARTS.eMain_Bomb:
+			Global.PlayerInfo.Core -= ship.Bomb.Detail.RequireCore;
+			ship.Bomb.Id = data.upgrade_id;
+			break;
+		}
+	}
+
+	/// <summary>
+	/// Upgrades a sub ship one level; a success pays the level's price.
+	/// </summary>
+	public void SendUpgradeSub(REQ_UPGRADE_SUB data)
+	{
+		if (!IsSuccess(Send("UPGRADE_SUB", data)))
+		{
+			return;
+		}
+		SubShipInfo sub = Global.PlayerInfo.Inventory.FindSubShip(data.flight_idx);
+		Global.PlayerInfo.Core -= Global.PlayerInfo.Inventory.FindSaleMoney(Inventory.SALE_CATEGORY.SubAbility, data.upgrade_id);
+		sub.LevelId = data.upgrade_id;
+	}
+
+	/// <summary>
+	/// Upgrades a sub ship to its top level; a success pays every level on the way.
+	/// </summary>
+	public void SendUpgradeSubMax(REQ_UPGRADE_SUB_MAX data)
+	{
+		if (!IsSuccess(Send("UPGRADE_SUB_MAX", data)))
+		{
+			return;
+		}
+		SubShipInfo sub = Global.PlayerInfo.Inventory.FindSubShip(data.flight_idx);
+		while (!sub.IsMaxLevel)
+		{
+			int next = sub.UpgradeData.NextUpgrade;
+			Global.PlayerInfo.Core -= Global.PlayerInfo.Inventory.FindSaleMoney(Inventory.SALE_CATEGORY.SubAbility, next);
+			sub.LevelId = next;
+		}
+	}
 }

@@ -1,10 +1,23 @@
 // Stand-in for NGUI's UICenterOnChild: Recenter picks the active child nearest the panel's centre
-// and moves this object so that child sits at the centre.
+// and moves this object so that child sits at the centre; it recenters when a drag of its panel
+// finishes.
 using UnityEngine;
 
 public class UICenterOnChild : MonoBehaviour
 {
     public GameObject centeredObject { get; private set; }
+    UIDraggablePanel mDrag;
+
+    void OnEnable()
+    {
+        mDrag = NGUITools.FindInParents<UIDraggablePanel>(gameObject);
+        if (mDrag != null) mDrag.onDragFinished += Recenter;
+    }
+
+    void OnDisable()
+    {
+        if (mDrag != null) mDrag.onDragFinished -= Recenter;
+    }
 
     public void Recenter()
     {

@@ -6,6 +6,9 @@ using UnityEngine;
 
 public class UIPanel : MonoBehaviour
 {
+    /// <summary>Set when the panel's widgets do not move, so it need not check them each frame.</summary>
+    public bool widgetsAreStatic = false;
+
     /// <summary>Number of times the panel was asked to rebuild what it draws.</summary>
     public int refreshCount;
 

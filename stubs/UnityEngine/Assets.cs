@@ -97,6 +97,14 @@ namespace UnityEngine
             playing = true;
         }
 
+        public void Play(bool withChildren)
+        {
+            Play();
+            if (!withChildren) return;
+            foreach (ParticleSystem child in GetComponentsInChildren<ParticleSystem>(true))
+                if (child != this) child.Play();
+        }
+
         public void Stop() { playing = false; }
 
         void OnEnable()
