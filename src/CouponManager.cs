@@ -1,5 +1,5 @@
 using UnityEngine;
-using LokiNet;
+using static LokiNet;
 
 public class CouponManager : MonoBehaviour
 {

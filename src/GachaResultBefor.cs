@@ -353,7 +353,7 @@ public class GachaResultBefor : MonoBehaviour {
 			QDataUIText result_str = QGameDataMgr.Get.FindUIText(eUIText.MSG_Cube_Text2);
 			if(result_str != null)
 			{
-				m_ProgressLabel.text = result_str.Context;
+				m_ProgressLabel.text = CubeComplete;
 			}
 		}
 	}
@@ -508,6 +508,7 @@ public class GachaResultBefor : MonoBehaviour {
 		{
 			if(!m_bReStart)
 			{
+				m_bReStart = true;
 				// 200 gems pays for a redraw directly; below that the redraw becomes an in-app
 				// purchase.
 				if(Global.PlayerInfo.Crystal >= 200)

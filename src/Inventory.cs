@@ -8,6 +8,7 @@ public class Inventory
 	public List<MainShipInfo> MainShipList = new List<MainShipInfo>();
 	public List<SubShipInfo> SubShipList = new List<SubShipInfo>();
 	public List<ItemInfo> ItemList = new List<ItemInfo>();
+	public List<PartsAbilityInfo> PartsList = new List<PartsAbilityInfo>();
 
 	public enum SALE_CATEGORY
 	{
@@ -41,6 +42,57 @@ public class Inventory
 	public SubShipInfo FindSubShip(int idx)
 	{
 		return SubShipList.Find(s => s.Idx == idx);
+	}
+
+	public SubShipInfo FindSubShipByDataId(int subID)
+	{
+		return SubShipList.Find(s => s.Id == subID);
+	}
+
+	public void RemoveSubShip(int idx)
+	{
+		SubShipList.RemoveAll(s => s.Idx == idx);
+	}
+
+	/// <summary>
+	/// The inventory index for a new sub ship: one past the highest in use.
+	/// </summary>
+	public int GetNextIDX()
+	{
+		int next = 1;
+		foreach (SubShipInfo sub in SubShipList)
+		{
+			next = System.Math.Max(next, sub.Idx + 1);
+		}
+		return next;
+	}
+
+	public void Add(SubShipInfo sub)
+	{
+		SubShipList.Add(sub);
+	}
+
+	/// <summary>
+	/// Adds parts of an id, counted together with those already held.
+	/// </summary>
+	public void AddParts(int partsID, int count)
+	{
+		PartsAbilityInfo parts = PartsList.Find(p => p.Id == partsID);
+		if (parts == null)
+		{
+			parts = new PartsAbilityInfo(partsID);
+			parts.Quantity = 0;
+			PartsList.Add(parts);
+		}
+		parts.Quantity += count;
+	}
+
+	/// <summary>
+	/// Orders the parts by id, the unsupported ones last.
+	/// </summary>
+	public void SortPartsList()
+	{
+		PartsList.Sort((a, b) => a.Unsupported != b.Unsupported ? a.Unsupported.CompareTo(b.Unsupported) : a.Id.CompareTo(b.Id));
 	}
 
 	public MainShipInfo FindMainShipByDataId(int planeID)

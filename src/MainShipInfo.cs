@@ -8,6 +8,7 @@ public class MainShipInfo
 	public int Idx;
 	public int Id;
 	public bool IsLocked;
+	public bool IsBuy;
 	/// <summary>
 	/// The sortie slot the ship sits in, or -1.
 	/// </summary>

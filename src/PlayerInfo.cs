@@ -10,6 +10,19 @@ public class PlayerInfo
 	/// Set once the player has bought the gold package.
 	/// </summary>
 	public bool IsHaveGold;
+	public bool IsHaveSilver;
+	public bool IsHaveBronze;
+
+	/// <summary>
+	/// The game tickets (stars) the player holds.
+	/// </summary>
+	public ItemInfo GameTicket = new ItemInfo();
+
+	/// <summary>
+	/// The daily reward's login streak and when it was last claimed.
+	/// </summary>
+	public int SuccessiveLoginDays;
+	public System.DateTime LastLoginTime;
 	/// <summary>
 	/// How far the player is through the fight tutorial.
 	/// </summary>
@@ -54,10 +67,16 @@ public class PlayerInfo
 	}
 
 	/// <summary>
-	/// Writes the player's local data to storage.
+	/// Writes the player's local data to storage: the current ships and the login streak.
 	/// </summary>
 	public void UpdateLocalInfo()
 	{
+		LitJson.JsonData info = new LitJson.JsonData();
+		info["CurrentMainShipIdx"] = GameInfo.CurrentMainShipIdx;
+		info["CurrentSubShipIdx"] = GameInfo.CurrentSubShipIdx;
+		info["SuccessiveLoginDays"] = SuccessiveLoginDays;
+		info["LastLoginTime"] = LastLoginTime.ToString("o");
+		DataSerializeMgr.SetString("PlayerLocalInfo", info.ToJson());
 		DataSerializeMgr.Save();
 	}
 }

@@ -48,6 +48,9 @@ public class QGameDataMgr
 		Define<QDataMessage>(GAME_DATA_TYPE.eMessage, "Message", QDataMessage.Create, d => d.ID);
 		Define<QDataStore>(GAME_DATA_TYPE.eStore, "Store", QDataStore.Create, d => d.StoreItemID);
 		Define<QDataBossApper>(GAME_DATA_TYPE.eBossAppear, "BossAppear", QDataBossApper.Create, d => d.BossIndex);
+		Define<QDataCapsuleChance>(GAME_DATA_TYPE.eGachaCapsuleChance, "GachaCapsuleChance", QDataCapsuleChance.Create, d => d.CapsuleType);
+		Define<QDataGoldCapsule>(GAME_DATA_TYPE.eGachaGoldCapsule, "GachaGoldCapsule", QDataGoldCapsule.Create, d => d.CapsuleID);
+		Define<QDataBilling>(GAME_DATA_TYPE.eInAppBilling, "InAppBilling", QDataBilling.Create, d => d.BillingID);
 		Define<QDataPartsAbility>(GAME_DATA_TYPE.ePartsAbility, "PartsAbility", QDataPartsAbility.Create, d => d.PartsID);
 	}
 
@@ -169,6 +172,21 @@ public class QGameDataMgr
 	public QDataBossApper FindBossAppearData(int bossIndex)
 	{
 		return Find<QDataBossApper>(GAME_DATA_TYPE.eBossAppear, bossIndex);
+	}
+
+	public QDataCapsuleChance FindCapsuleChance(int capsuleType)
+	{
+		return Find<QDataCapsuleChance>(GAME_DATA_TYPE.eGachaCapsuleChance, capsuleType);
+	}
+
+	public QDataGoldCapsule FindGoldCapsule(int capsuleID)
+	{
+		return Find<QDataGoldCapsule>(GAME_DATA_TYPE.eGachaGoldCapsule, capsuleID);
+	}
+
+	public QDataBilling FindBilling(int billingID)
+	{
+		return Find<QDataBilling>(GAME_DATA_TYPE.eInAppBilling, billingID);
 	}
 
 	public QDataUIText FindUIText(eUIText id)

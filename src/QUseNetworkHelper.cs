@@ -231,4 +231,37 @@ public class QUseNetworkHelper
 			sub.LevelId = next;
 		}
 	}
+
+	/// <summary>
+	/// Draws capsules; the answer's rewards go to the cube screen's result, and the screen runs
+	/// its cube again.
+	/// </summary>
+	public void SendGachaRandomCapsule(REQ_GACHA data)
+	{
+		JsonData answer = Send("GACHA", data);
+		if (!IsSuccess(answer))
+		{
+			ShowBuyFail();
+			return;
+		}
+		RES_GACHA res = JsonMapper.ToObject<RES_GACHA>(answer.ToJson());
+		if (answer.ContainsKey("Core"))
+		{
+			Global.PlayerInfo.Core = res.Core;
+		}
+		if (answer.ContainsKey("Crystal"))
+		{
+			Global.PlayerInfo.Crystal = res.Crystal;
+		}
+		GachaResultBefor screen = UnityEngine.Object.FindObjectOfType(typeof(GachaResultBefor)) as GachaResultBefor;
+		if (screen == null)
+		{
+			return;
+		}
+		screen.ClearData();
+		Gacharesult result = screen.m_GachaResult;
+		result.m_Gacha = res;
+		result.m_ItemListCount = res.CapsuleRewardList.Count;
+		result.m_Tiket = res.CapsuleRewardList.Exists(r => r.RewardType == (int)Gacharesult.CapsuleReward.CAPSULE_REWARD_TICKET);
+	}
 }

@@ -15,6 +15,10 @@ public static class GameServer
     }
 
     public static readonly List<Request> Requests = new List<Request>();
+
+    /// <summary>The server's capsule prizes as {RewardType, RewardID, TotalCount}, dealt in turn.</summary>
+    public static readonly List<int[]> GachaPrizes = new List<int[]>();
+    static int prizeTurn;
     static readonly Dictionary<string, KeyValuePair<int, string>> failures = new Dictionary<string, KeyValuePair<int, string>>();
     static int tokenCounter;
 
@@ -28,6 +32,8 @@ public static class GameServer
     {
         Requests.Clear();
         failures.Clear();
+        GachaPrizes.Clear();
+        prizeTurn = 0;
     }
 
     /// <summary>Receives one request and returns the server's JSON answer.</summary>
@@ -46,6 +52,21 @@ public static class GameServer
         JsonData request = JsonMapper.ToObject(body);
         if (api == "AUTH_LD")
             answer["accesstoken"] = "token-" + request["userid"] + "-" + (++tokenCounter);
+        if (api == "GACHA")
+        {
+            var rewards = new JsonData();
+            rewards.SetJsonType(JsonType.Array);
+            for (int i = 0; i < (int)request["consecutive"] && GachaPrizes.Count > 0; i++)
+            {
+                int[] prize = GachaPrizes[prizeTurn++ % GachaPrizes.Count];
+                var reward = new JsonData();
+                reward["RewardType"] = prize[0];
+                reward["RewardID"] = prize[1];
+                reward["TotalCount"] = prize[2];
+                rewards.Add(reward);
+            }
+            answer["CapsuleRewardList"] = rewards;
+        }
         if (api == "FINISH_WARP")
         {
             // The run's result as the server records it.

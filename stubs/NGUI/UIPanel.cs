@@ -9,6 +9,9 @@ public class UIPanel : MonoBehaviour
     /// <summary>Set when the panel's widgets do not move, so it need not check them each frame.</summary>
     public bool widgetsAreStatic = false;
 
+    /// <summary>The clipped area: centre x, y and size z (width), w (height).</summary>
+    public Vector4 clipRange = new Vector4(0f, 0f, 300f, 300f);
+
     /// <summary>Number of times the panel was asked to rebuild what it draws.</summary>
     public int refreshCount;
 
@@ -36,10 +39,13 @@ public class UIGrid : MonoBehaviour
     public float cellHeight = 200f;
     public bool sorted = false;
     public bool hideInactive = true;
+    /// <summary>Set to keep Reposition from running by itself; Reposition clears it.</summary>
+    public bool ignoreReposition = false;
 
     /// <summary>Places the children in cells from the top left, a row (or column) of maxPerLine at a time.</summary>
     public void Reposition()
     {
+        ignoreReposition = false;
         List<Transform> children = new List<Transform>();
         foreach (Transform child in transform)
             if (!hideInactive || child.gameObject.activeSelf) children.Add(child);

@@ -52,6 +52,7 @@ namespace UnityEngine
     {
         public float x, y, z, w;
         public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+        public void Set(float newX, float newY, float newZ, float newW) { x = newX; y = newY; z = newZ; w = newW; }
     }
 
     /// <summary>A rotation; Euler angles apply about z, then x, then y, as in Unity.</summary>

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// One bar of the cube screen's gauge: lit or dark.
+/// </summary>
+public class Cube_Progress : MonoBehaviour
+{
+	public GameObject LitSprite;
+
+	public bool IsOn { get; private set; }
+
+	public void GuageOnOff(bool isOn)
+	{
+		IsOn = isOn;
+		NGUITools.SetActive(LitSprite, isOn);
+	}
+}
