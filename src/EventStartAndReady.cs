@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using LokiNet.Protocols.Lua;
-using LokiNet.Protocols;
 
 public class EventStartAndReady : MonoBehaviour
 {

@@ -11,6 +11,7 @@ public static class Global
 	public static FavorDataMng FavorDataMng = new FavorDataMng();
 	public static PrefabMgr PrefabMgr = new PrefabMgr();
 	public static ClientRuningTime ClientRuningTime = new ClientRuningTime();
+	public static ActivityManager ActivityManager = new ActivityManager();
 
 	/// <summary>
 	/// The lobby tab to open when the lobby loads.

@@ -13,6 +13,7 @@ public class Inventory
 	public enum SALE_CATEGORY
 	{
 		SubAbility,
+		SubBuy,
 	}
 
 	/// <summary>
@@ -21,16 +22,26 @@ public class Inventory
 	public int SalePercent = 0;
 
 	/// <summary>
-	/// The core an upgrade level costs, at the sale price while a sale runs.
+	/// What a sub upgrade level (SubAbility) or a sub (SubBuy) costs, at the sale price while a
+	/// sale runs.
 	/// </summary>
-	public int FindSaleMoney(SALE_CATEGORY category, int upgradeID)
+	public int FindSaleMoney(SALE_CATEGORY category, int id)
 	{
-		QDataUpGradeSub data = QGameDataMgr.Get.FindUpgradeSubData(upgradeID);
+		int sale = System.Array.IndexOf(QDataPlaneAbility.SaleArray, SalePercent);
+		if (category == SALE_CATEGORY.SubBuy)
+		{
+			QDataSubAbility sub = QGameDataMgr.Get.FindSubAbilityData(id);
+			if (sub == null)
+			{
+				return 0;
+			}
+			return sale < 0 ? sub.Price : sub.PriceSale[sale];
+		}
+		QDataUpGradeSub data = QGameDataMgr.Get.FindUpgradeSubData(id);
 		if (data == null)
 		{
 			return 0;
 		}
-		int sale = System.Array.IndexOf(QDataPlaneAbility.SaleArray, SalePercent);
 		return sale < 0 ? data.RequireCore : data.RequireCoreSale[sale];
 	}
 

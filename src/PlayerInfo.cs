@@ -29,6 +29,70 @@ public class PlayerInfo
 	public int FightGuideStep;
 
 	/// <summary>
+	/// Bombs and slow-time items granted before a story battle when storage holds none.
+	/// </summary>
+	public const int DefaultBombCount = 1;
+	public const int DefaultSlowTimeCount = 1;
+
+	/// <summary>
+	/// Story mode: the stars won on each of the 31 stages and each stage's enemy power.
+	/// </summary>
+	public StoryStageAwardStar[] m_StoryStage_AwardStarNum = NewAwardStars();
+	public float[] fStageFlightNum = new float[31];
+
+	/// <summary>
+	/// 1 when the last battle won its stage, else 0.
+	/// </summary>
+	public int m_bWinPassOnLastStage;
+	public bool isCompUpgradeTutorial;
+
+	/// <summary>
+	/// The share of damage the ship takes in this battle, and how often it was revived.
+	/// </summary>
+	public float fHurtRatio = 1.0f;
+	public int m_PlayerReliveTimes;
+
+	static StoryStageAwardStar[] NewAwardStars()
+	{
+		StoryStageAwardStar[] stars = new StoryStageAwardStar[31];
+		for (int i = 0; i < stars.Length; ++i)
+		{
+			stars[i] = new StoryStageAwardStar();
+		}
+		return stars;
+	}
+
+	/// <summary>
+	/// The fleet's attack: the current main ship with its ability, bomb and weapon, and the
+	/// current sub with its upgrade.
+	/// </summary>
+	public int GetCurrentShipsATK()
+	{
+		int atk = 0;
+		MainShipInfo ship = CurrentMainShip;
+		if (ship != null)
+		{
+			atk += ship.Detail.ATK + ship.Ability.Detail.ATK + ship.Bomb.Detail.ATK + ship.Weapon.Detail.ATK;
+		}
+		SubShipInfo sub = CurrentSub;
+		if (sub != null)
+		{
+			atk += sub.Detail.ATK + sub.UpgradeData.ATK;
+		}
+		return atk;
+	}
+
+	public void InitBom()
+	{
+		Inventory.SetStoreItem(STOREITEM_VALUETYPE.BombOn, DefaultBombCount);
+	}
+
+	public void InitAirBom()
+	{
+		Inventory.SetStoreItem(STOREITEM_VALUETYPE.SlowTime, DefaultSlowTimeCount);
+	}
+
+	/// <summary>
 	/// The best run in each ranking (index 1 is story mode).
 	/// </summary>
 	public PlayerBestContinueInfo[] PlayerBestContinueInfoForMode = new PlayerBestContinueInfo[]

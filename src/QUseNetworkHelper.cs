@@ -264,4 +264,56 @@ public class QUseNetworkHelper
 		result.m_ItemListCount = res.CapsuleRewardList.Count;
 		result.m_Tiket = res.CapsuleRewardList.Exists(r => r.RewardType == (int)Gacharesult.CapsuleReward.CAPSULE_REWARD_TICKET);
 	}
+
+	/// <summary>
+	/// Starts a game; once the server agrees the game scene loads.
+	/// </summary>
+	public void SendStart(REQ_START_V31 data)
+	{
+		if (IsSuccess(Send("START", data)))
+		{
+			Application.LoadLevel("MainGameScene");
+		}
+	}
+
+	/// <summary>
+	/// Buys a locked main ship; a success unlocks it and pays its price.
+	/// </summary>
+	public void SendUnlockMain(REQ_UNLOCK_MAIN data)
+	{
+		if (!IsSuccess(Send("UNLOCK_MAIN", data)))
+		{
+			return;
+		}
+		MainShipInfo ship = Global.PlayerInfo.Inventory.FindMainShip(data.flight_idx);
+		Pay(ship.Detail.BuyType, ship.Detail.UnLockPrice);
+		ship.IsLocked = false;
+		ship.IsBuy = true;
+	}
+
+	/// <summary>
+	/// Buys a locked sub ship; a success unlocks it and pays its price.
+	/// </summary>
+	public void SendUnlockSub(REQ_UNLOCK_SUB data)
+	{
+		if (!IsSuccess(Send("UNLOCK_SUB", data)))
+		{
+			return;
+		}
+		SubShipInfo sub = Global.PlayerInfo.Inventory.FindSubShip(data.flight_idx);
+		Pay(sub.Detail.BuyType, Global.PlayerInfo.Inventory.FindSaleMoney(Inventory.SALE_CATEGORY.SubBuy, sub.Id));
+		sub.IsLocked = false;
+	}
+
+	static void Pay(BUY_TYPE type, int price)
+	{
+		if (type == BUY_TYPE.Crystal)
+		{
+			Global.PlayerInfo.Crystal -= price;
+		}
+		else if (type == BUY_TYPE.Core)
+		{
+			Global.PlayerInfo.Core -= price;
+		}
+	}
 }
