@@ -609,5 +609,9 @@ public class FavorPanel : MonoBehaviour
 
    // 设置设置状态的信息
    void ChangeButtonState( EventHandler_SetFavor.eState state) {
+       EventHandler_SetFavor handler = null != SetFavorBtn ? SetFavorBtn.GetComponent<EventHandler_SetFavor>() : null;
+       if (null != handler) {
+           handler._BtnState = state;
+       }
    }
 }

@@ -72,6 +72,7 @@ namespace UnityEngine
             Application.Reset();
             PlayerPrefs.Reload();
             Resources.Clear();
+            Debug.Lines.Clear();
         }
 
         /// <summary>The host's part: makes a hierarchy built in code (inactive, so nothing woke)
