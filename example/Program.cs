@@ -24,10 +24,10 @@ class Program
         UILabel score = scoreObject.AddComponent<UILabel>();
         scoreObject.AddComponent<IncreaseLabel>().SetAccountResult(500);
 
-        for (int frame = 1; frame <= 120; frame++)
+        for (int frame = 1; frame <= 125; frame++)
         {
             Engine.Frame(1f / 60f);
-            if (frame % 30 == 0)
+            if (frame % 30 == 0 || frame == 125)
                 Console.WriteLine("t={0:F2}s  level {1}  exp {2} (gauge {3:F2})  score {4}",
                     Time.time, level.text, exp.text, gauge.sliderValue, score.text);
         }

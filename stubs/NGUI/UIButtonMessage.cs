@@ -4,28 +4,13 @@ using UnityEngine;
 
 public class UIButtonMessage : MonoBehaviour
 {
-    public enum Trigger { OnClick, OnMouseOver, OnMouseOut, OnPress, OnRelease, OnDoubleClick }
-
     public GameObject target;
     public string functionName;
-    public Trigger trigger = Trigger.OnClick;
-    public bool includeChildren = false;
 
     void OnClick()
     {
-        if (trigger == Trigger.OnClick) Send();
-    }
-
-    void OnDoubleClick()
-    {
-        if (trigger == Trigger.OnDoubleClick) Send();
-    }
-
-    void Send()
-    {
         if (string.IsNullOrEmpty(functionName)) return;
         GameObject to = target != null ? target : gameObject;
-        if (includeChildren) to.BroadcastMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
-        else to.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+        to.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
     }
 }

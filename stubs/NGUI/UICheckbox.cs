@@ -1,33 +1,22 @@
 // Stand-in for NGUI's UICheckbox: a click checks it (or toggles it when it is not part of a radio
 // group); checking one of a radio group unchecks the others under the same radio root, and the
-// new state is sent to the event receiver.
+// new state is sent to its object as functionName.
 using UnityEngine;
 
 public class UICheckbox : MonoBehaviour
 {
-    public UISprite checkSprite;
-    public bool startsChecked = false;
     public Transform radioButtonRoot;
-    public bool optionCanBeNone = false;
-    public GameObject eventReceiver;
     public string functionName = "OnActivate";
 
     bool mChecked = false;
-    bool mStarted = false;
 
     public bool isChecked
     {
         get { return mChecked; }
         set
         {
-            if (radioButtonRoot == null || value || optionCanBeNone || !mStarted) Set(value);
+            if (radioButtonRoot == null || value) Set(value);
         }
-    }
-
-    void Start()
-    {
-        mStarted = true;
-        if (startsChecked && !mChecked) Set(true);
     }
 
     void OnClick()
@@ -44,9 +33,7 @@ public class UICheckbox : MonoBehaviour
                 if (other != this && other.radioButtonRoot == radioButtonRoot) other.Set(false);
         }
         mChecked = state;
-        if (checkSprite != null) checkSprite.alpha = state ? 1f : 0f;
-        GameObject receiver = eventReceiver != null ? eventReceiver : gameObject;
         if (!string.IsNullOrEmpty(functionName))
-            receiver.SendMessage(functionName, state, SendMessageOptions.DontRequireReceiver);
+            SendMessage(functionName, state, SendMessageOptions.DontRequireReceiver);
     }
 }

@@ -31,32 +31,26 @@ public class UISlider : MonoBehaviour
 
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement { Horizontal, Vertical }
-
-    public Arrangement arrangement = Arrangement.Horizontal;
     public int maxPerLine = 0;
     public float cellWidth = 200f;
     public float cellHeight = 200f;
     public bool sorted = false;
-    public bool hideInactive = true;
     /// <summary>Set to keep Reposition from running by itself; Reposition clears it.</summary>
     public bool ignoreReposition = false;
 
-    /// <summary>Places the children in cells from the top left, a row (or column) of maxPerLine at a time.</summary>
+    /// <summary>Places the active children in cells from the top left, rows of maxPerLine.</summary>
     public void Reposition()
     {
         ignoreReposition = false;
         List<Transform> children = new List<Transform>();
         foreach (Transform child in transform)
-            if (!hideInactive || child.gameObject.activeSelf) children.Add(child);
+            if (child.gameObject.activeSelf) children.Add(child);
         if (sorted) children = children.OrderBy(c => c.name, System.StringComparer.Ordinal).ToList();
         int x = 0, y = 0;
         foreach (Transform t in children)
         {
             float depth = t.localPosition.z;
-            t.localPosition = arrangement == Arrangement.Horizontal
-                ? new Vector3(cellWidth * x, -cellHeight * y, depth)
-                : new Vector3(cellWidth * y, -cellHeight * x, depth);
+            t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, depth);
             if (++x >= maxPerLine && maxPerLine > 0)
             {
                 x = 0;

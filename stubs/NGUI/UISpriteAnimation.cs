@@ -18,8 +18,6 @@ public class UISpriteAnimation : MonoBehaviour
     int mIndex;
     bool mActive = false;
 
-    public bool isPlaying { get { return mActive; } }
-
     /// <summary>Starts the run again from the first frame.</summary>
     public void Reset()
     {

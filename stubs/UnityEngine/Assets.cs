@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's assets and plain components: audio, textures, materials,
-// renderers, colliders, particles and animation, plus the serialization attributes.
+// colliders and particles, plus the serialization attributes.
 using System;
 
 namespace UnityEngine
@@ -10,35 +10,17 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class HideInInspector : Attribute { }
 
-    public class AudioClip : Object
-    {
-        public float length;
-    }
 
-    public class Texture : Object
-    {
-        public int width, height;
-    }
 
-    public class Texture2D : Texture
-    {
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
-    }
+    public class AudioClip : Object { }
+
+    public class Texture : Object { }
+
+    public class Texture2D : Texture { }
 
     public class Material : Object
     {
         public Color color = Color.white;
-        public Texture mainTexture;
-    }
-
-    public class Renderer : Component
-    {
-        public bool enabled = true;
-        public Material material = new Material();
     }
 
     public class Collider : Component
@@ -62,15 +44,10 @@ namespace UnityEngine
         public float volume = 1f;
         public readonly System.Collections.Generic.List<AudioClip> played = new System.Collections.Generic.List<AudioClip>();
 
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
-            isPlaying = clip != null;
             if (clip != null) played.Add(clip);
         }
-
-        public void Stop() { isPlaying = false; }
 
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { played.Add(clip); }
     }
@@ -89,8 +66,6 @@ namespace UnityEngine
         public float time;
         bool playing;
 
-        public bool isPlaying { get { return playing; } }
-
         public void Play()
         {
             time = 0f;
@@ -104,8 +79,6 @@ namespace UnityEngine
             foreach (ParticleSystem child in GetComponentsInChildren<ParticleSystem>(true))
                 if (child != this) child.Play();
         }
-
-        public void Stop() { playing = false; }
 
         void OnEnable()
         {

@@ -26,7 +26,6 @@ namespace UnityEngine
         }
 
         public Collider collider { get { return GetComponent<Collider>(); } }
-        public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
@@ -34,7 +33,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
-        public bool CompareTag(string tag) { return m_GameObject.CompareTag(tag); }
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
@@ -90,8 +88,6 @@ namespace UnityEngine
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal readonly List<Engine.PendingInvoke> invokes = new List<Engine.PendingInvoke>();
 
-        public static void print(object message) { Debug.Log(message); }
-
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)
@@ -104,8 +100,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
 
         public bool IsInvoking(string methodName) { return invokes.Exists(i => i.method == methodName); }
-
-        public bool IsInvoking() { return invokes.Count > 0; }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -120,15 +114,5 @@ namespace UnityEngine
             return StartCoroutine((IEnumerator)Engine.Call(this, methodName, value));
         }
 
-        public void StopCoroutine(IEnumerator routine) { coroutines.RemoveAll(c => c.routine == routine); }
-
-        public void StopCoroutine(Coroutine routine) { coroutines.Remove(routine); }
-
-        public void StopCoroutine(string methodName)
-        {
-            coroutines.RemoveAll(c => c.routine.GetType().Name.Contains("<" + methodName + ">"));
-        }
-
-        public void StopAllCoroutines() { coroutines.Clear(); }
     }
 }

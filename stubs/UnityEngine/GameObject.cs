@@ -77,8 +77,6 @@ namespace UnityEngine
             foreach (Transform child in go.transform) SetFlagsRecursively(child.gameObject, state);
         }
 
-        public bool CompareTag(string tag) { return this.tag == tag; }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component AddComponent(Type componentType) { return AttachComponent(componentType, true); }

@@ -30,8 +30,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0.9f; } }
-        public bool allowSceneActivation = true;
     }
 
     public static class Application
@@ -61,8 +59,6 @@ namespace UnityEngine
             LoadLevel(name);
             return pendingOp = new AsyncOperation();
         }
-
-        public static void Quit() { }
 
         internal static void FinishLoad()
         {
@@ -98,8 +94,6 @@ namespace UnityEngine
     public static class Screen
     {
         public static int sleepTimeout = SleepTimeout.SystemSetting;
-        public static int width = 1280;
-        public static int height = 720;
     }
 
     public static class Debug

@@ -32,13 +32,6 @@ namespace UnityEngine
             }
         }
 
-        public void SetParent(Transform parent, bool worldPositionStays = true)
-        {
-            if (worldPositionStays) { this.parent = parent; return; }
-            SetParentRaw(parent);
-            Engine.Refresh(gameObject);
-        }
-
         internal void SetParentRaw(Transform value)
         {
             if (m_Parent != null) m_Parent.m_Children.Remove(this);
@@ -107,8 +100,6 @@ namespace UnityEngine
             else rotation = q * rotation;
         }
 
-        public void Translate(Vector3 translation) { position += rotation * translation; }
-
         public int childCount { get { return m_Children.Count; } }
 
         public int GetChildCount() { return m_Children.Count; }
@@ -132,12 +123,6 @@ namespace UnityEngine
         public void DetachChildren()
         {
             foreach (Transform child in m_Children.ToArray()) child.parent = null;
-        }
-
-        public bool IsChildOf(Transform parent)
-        {
-            for (Transform t = this; t != null; t = t.m_Parent) if (t == parent) return true;
-            return false;
         }
 
         public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
