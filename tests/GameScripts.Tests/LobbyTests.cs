@@ -311,6 +311,16 @@ public class LobbyTests : SceneTest
         story.m_nStoryGotStars[4] = 2;
         story.SaveInfo();
         Assert.Equal(2, Player.m_StoryStage_AwardStarNum[4].StoryAwardStarNum_stage);
+
+        story.m_bStart = false;
+        info.SetShow(false);
+        startButton.ButtonState = EventStartAndReady.BtnState.eStart;
+        Click(startButton);
+        Assert.True(info.gameObject.activeSelf);
+        Assert.Equal("第 2 关", info.TitleLabel.text);
+        startButton.ButtonState = EventStartAndReady.BtnState.eReady;
+        Click(startButton);
+        Assert.True(story.m_bStart);
     }
 
     [Fact]
