@@ -61,11 +61,6 @@ public class CommonMessageBox : MonoBehaviour
 		}
 	}
 
-	public bool IsShow
-	{
-		get { return Window.activeSelf; }
-	}
-
 	public void OnClickOK()
 	{
 		Answer(true);

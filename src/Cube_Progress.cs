@@ -7,11 +7,8 @@ public class Cube_Progress : MonoBehaviour
 {
 	public GameObject LitSprite;
 
-	public bool IsOn { get; private set; }
-
 	public void GuageOnOff(bool isOn)
 	{
-		IsOn = isOn;
 		NGUITools.SetActive(LitSprite, isOn);
 	}
 }

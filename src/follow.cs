@@ -14,10 +14,6 @@ public class follow : MonoBehaviour
 	public GameObject m_PassedMark;
 	public GameObject m_CurrentMark;
 
-	public int GotStarNum { get; private set; }
-	public bool IsPassed { get; private set; }
-	public bool IsCurrentStage { get; private set; }
-
 	void Start()
 	{
 		if (m_CB == null)
@@ -29,7 +25,6 @@ public class follow : MonoBehaviour
 
 	public void SetStoryStagePassGotStarNum(int num)
 	{
-		GotStarNum = num;
 		for (int i = 0; i < m_Stars.Length; ++i)
 		{
 			m_Stars[i].SetActive(i < num);
@@ -38,7 +33,6 @@ public class follow : MonoBehaviour
 
 	public void SetStoryStagePassed(bool isPassed)
 	{
-		IsPassed = isPassed;
 		if (m_PassedMark != null)
 		{
 			m_PassedMark.SetActive(isPassed);
@@ -47,7 +41,6 @@ public class follow : MonoBehaviour
 
 	public void SetIsCurrentStage(bool isCurrent)
 	{
-		IsCurrentStage = isCurrent;
 		if (m_CurrentMark != null)
 		{
 			m_CurrentMark.SetActive(isCurrent);

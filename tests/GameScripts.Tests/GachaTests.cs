@@ -97,7 +97,7 @@ public class GachaTests : SceneTest
         Assert.Contains("CUBE_SPIN_01", spins);
         Assert.Contains("CUBE_SPIN_14", spins);
         Assert.Equal("50%", screen.ObjLabel.GetComponent<UILabel>().text);
-        Assert.Equal(3, screen.ProgressBarList.Count(b => b.GetComponent<Cube_Progress>().IsOn));
+        Assert.Equal(3, screen.ProgressBarList.Count(b => b.GetComponent<Cube_Progress>().LitSprite.activeSelf));
         Run(1f, 0.05f);
         Assert.Equal("100%", screen.ObjLabel.GetComponent<UILabel>().text);
         Assert.False(screen.ObjResult.activeSelf);

@@ -218,7 +218,10 @@ public class LobbyTests : SceneTest
             GameObject cube = Make("Cube_1", node);
             cube.AddComponent<BoxCollider>();
             cube.AddComponent<UICheckbox>();
-            cube.AddComponent<follow>();
+            follow marker = cube.AddComponent<follow>();
+            marker.m_Stars = new[] { Make("Star1", cube), Make("Star2", cube), Make("Star3", cube) };
+            marker.m_PassedMark = Make("Passed", cube);
+            marker.m_CurrentMark = Make("Current", cube);
         }
         GameObject bg = Make("BG", uiRoot);
         stars = Make("Stars", bg).transform;
@@ -281,10 +284,11 @@ public class LobbyTests : SceneTest
         follow passed = story.m_followCtrl[1], current = story.m_followCtrl[4], locked = story.m_followCtrl[5];
         locked.m_CB.isChecked = true;
         Engine.Frame();
-        Assert.True(passed.IsPassed && passed.m_CB.collider.enabled && !passed.m_bIsMaxStage);
-        Assert.True(current.m_bIsMaxStage && current.IsCurrentStage);
-        Assert.Equal(3, passed.GotStarNum);
-        Assert.False(locked.IsPassed || locked.m_CB.collider.enabled || locked.m_CB.isChecked);
+        Assert.True(passed.m_PassedMark.activeSelf && passed.m_CB.collider.enabled && !passed.m_bIsMaxStage);
+        Assert.True(current.m_bIsMaxStage && current.m_CurrentMark.activeSelf && !passed.m_CurrentMark.activeSelf);
+        Assert.True(passed.m_Stars[2].activeSelf);
+        Assert.False(locked.m_Stars[0].activeSelf);
+        Assert.False(locked.m_PassedMark.activeSelf || locked.m_CB.collider.enabled || locked.m_CB.isChecked);
 
         story.OnStoryClick(story.m_followCtrl[4].gameObject);
         StoryInfoMsgBox info = story.m_StoryInfoMsgBox;

@@ -69,12 +69,12 @@ public class NetworkTests : SceneTest
         CommonMessageBox box = MakeMessageBox();
         EventStartHandler handler = Build<EventStartHandler>(Make("Start"), h => h.msgBox = box);
         Click(handler);
-        Assert.True(box.IsShow);
+        Assert.True(box.Window.activeSelf);
         Assert.Equal("dd?", box.MessageLabel.text);
         Assert.True(box.ButtonOK.activeSelf);
         Assert.False(box.ButtonNO.activeSelf);
         Click(box.ButtonOK);
-        Assert.False(box.IsShow);
+        Assert.False(box.Window.activeSelf);
         Assert.Equal("Log: idOkTrue", Debug.Lines.Last());
     }
 
