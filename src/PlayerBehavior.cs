@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The player's ship: which plane it is; the DestroyPlayer message removes it.
+/// The player's ship: which plane it is; the DestroyPlayer message removes it at once, so the
+/// next lookup of the Player tag finds the ship that replaces it.
 /// </summary>
 public class PlayerBehavior : MonoBehaviour
 {
@@ -9,6 +10,6 @@ public class PlayerBehavior : MonoBehaviour
 
 	void DestroyPlayer()
 	{
-		Destroy(gameObject);
+		DestroyImmediate(gameObject);
 	}
 }

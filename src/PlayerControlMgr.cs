@@ -77,6 +77,7 @@ public class PlayerControlMgr : MonoBehaviour {
     {
         // A continue clears the combo and builds a fresh ship.
         Global.PlayerInfo.GameInfo.Combo = 0;
+        if (PlayerShip != null) PlayerShip.SendMessage("DestroyPlayer");
         var newPlayerShip = CreateMainShip();
 
         // The new ship gets a 4-second ItemShield so it isn't hit at once on respawn.

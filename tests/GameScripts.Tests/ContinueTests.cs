@@ -15,6 +15,7 @@ public class ContinueTests : SceneTest
     readonly CommonMessageBox box;
     readonly GameObject uiRoot;
     readonly GameObject ship;
+    readonly PlayerControlMgr control;
     readonly ResultPanelHandler result;
     readonly RankPanel ranks;
     readonly List<string> events = new List<string>();
@@ -29,10 +30,10 @@ public class ContinueTests : SceneTest
         AddMainShip(1, 1);
         AddMainShip(2, 2);
         AddMainShip(3, 10).IsLocked = true;
-        ship = Make("Ship");
-        ship.tag = "Player";
-        ship.AddComponent<PlayerBehavior>();
-        ship.AddComponent<DamageInfo>().CurrentHp = 35f;
+        control = MakeShipControl();
+        Engine.Frame();
+        ship = control.PlayerShip;
+        ship.GetComponent<DamageInfo>().CurrentHp = 35f;
         GameObject resultGo = Make("IngameResultPanel", uiRoot);
         result = Build<ResultPanelHandler>(resultGo, r =>
         {
@@ -50,7 +51,7 @@ public class ContinueTests : SceneTest
         ranks = Make("Ranks").AddComponent<RankPanel>();
         GameInfo game = Global.PlayerInfo.GameInfo;
         game.OnGameOver = () => events.Add("gameover");
-        game.OnContinueGame = () => events.Add("continue");
+        game.OnContinueGame += () => events.Add("continue");
     }
 
     static GameInfo Game { get { return Global.PlayerInfo.GameInfo; } }
@@ -120,6 +121,8 @@ public class ContinueTests : SceneTest
         Assert.Equal(2, Game.CurrentMainShipIdx);
         Assert.Equal(new[] { "continue" }, events);
         Assert.False(dialog.gameObject.activeSelf);
+        Assert.True(ship == null);
+        Assert.Equal(MAIN_PLANE_TYPE.Saver2, OnlyPlayer().GetComponent<PlayerBehavior>().planeType);
 
         Game.UsedMainShip.Add(MAIN_PLANE_TYPE.Saver2);
         Game.CurrentMainShipIdx = 1;
@@ -134,6 +137,26 @@ public class ContinueTests : SceneTest
         Run(10.5f, 0.1f);
         Assert.Equal(new[] { "continue", "gameover" }, events);
         Assert.True(ship == null);
+    }
+
+    GameObject OnlyPlayer()
+    {
+        GameObject player = GameObject.FindGameObjectsWithTag("Player").Single();
+        Assert.Same(control.PlayerShip, player);
+        return player;
+    }
+
+    [Fact]
+    public void ContinueDialogInHellModeShowsTheHellTexts()
+    {
+        SetupDataInfo.Get.ModeLevel = (int)MODE_LEVEL_TYPE.HELL;
+        Game.ContinueChance = 1;
+        ContinueGameDialog dialog = MakeContinueDialog(MAIN_PLANE_TYPE.Saver1);
+        dialog.ShowDialog();
+        Run(1.6f, 0.1f);
+        Assert.True(dialog.gameObject.activeSelf);
+        Assert.Equal("Continue with your wings!", dialog.dialogTitle.text);
+        Assert.Equal("Hell mode: each plane flies once", dialog.dialogPlaneInfo.text);
     }
 
     [Fact]
@@ -281,9 +304,17 @@ public class ContinueTests : SceneTest
         Assert.Equal(50, Global.PlayerInfo.Crystal);
         Assert.Equal(1, Game.CurrentMainShipIdx);
         Assert.Equal(new[] { "continue" }, events);
+        Engine.Frame();
         Assert.Equal(1f, GameObject.Find("UIRoot/MainUICamera/HUD/Player_Hp/Fg").GetComponent<UIFilledSprite>().fillAmount);
         Assert.False(dialog.AllNewChild.activeSelf);
         Assert.Contains("\"crystal\":200", GameServer.Requests.Single(r => r.Api == "RELAYGAME_YUANJI").Body);
+        Assert.True(ship == null);
+        GameObject revived = OnlyPlayer();
+
+        dialog.ContinueTurningPoint_L();
+        LokiNetSDKController.SharedInstance().SendMessage("OnPurchaseSuccess", "Product_AirHunter_2");
+        Assert.True(revived == null);
+        Assert.Contains(OnlyPlayer().GetComponents<BuffInfo>(), b => b.type == BuffInfo.Buff_Type.Magnetic);
     }
 
     [Fact]
@@ -297,6 +328,7 @@ public class ContinueTests : SceneTest
         LokiNetSDKController.SharedInstance().SendMessage("OnPurchaseSuccess", "Product_AirHunter_3");
         Assert.Equal(2, Game.CurrentMainShipIdx);
         Assert.Equal(new[] { "continue" }, events);
+        Assert.Equal(MAIN_PLANE_TYPE.Saver2, OnlyPlayer().GetComponent<PlayerBehavior>().planeType);
         Assert.Equal("Purchase complete.", box.MessageLabel.text);
         Assert.Contains(GameServer.Requests, r => r.Api == "RELAYGAME_NEXTPLANE");
     }

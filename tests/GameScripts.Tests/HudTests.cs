@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -48,24 +49,6 @@ public class HudTests : SceneTest
         Assert.Equal(0f, banner.transform.localPosition.x, 1);
     }
 
-    static GameObject ShipPrefab(MAIN_PLANE_TYPE type)
-    {
-        return MakePrefab(type.ToString(), go =>
-        {
-            go.tag = "Player";
-            go.AddComponent<PlayerBehavior>().planeType = type;
-            go.AddComponent<WeaponEquip>();
-            go.AddComponent<SubWeaponEquip>();
-        });
-    }
-
-    PlayerControlMgr MakeShipControl()
-    {
-        Make("PlayerSpawnPos").transform.position = new Vector3(5, -3, 0);
-        return Build<PlayerControlMgr>(Make("Control"), c => c.playerPrefabList =
-            new System.Collections.Generic.List<GameObject> { ShipPrefab(MAIN_PLANE_TYPE.Shooter1), ShipPrefab(MAIN_PLANE_TYPE.Saver1) });
-    }
-
     [Fact]
     public void PlayerShipSpawnsArmedAndRespawnsShielded()
     {
@@ -80,10 +63,10 @@ public class HudTests : SceneTest
         Assert.Equal(PLAYER_SUBWEAPON_TYPE.SideShot, ship.GetComponent<SubWeaponEquip>().WeaponAddShotdata.ShotType);
 
         Global.PlayerInfo.GameInfo.Combo = 12;
-        ship.SendMessage("DestroyPlayer");
         Global.PlayerInfo.GameInfo.OnContinueGame();
         Assert.Equal(0, Global.PlayerInfo.GameInfo.Combo);
-        Assert.NotSame(ship, control.PlayerShip);
+        Assert.True(ship == null);
+        Assert.Same(control.PlayerShip, GameObject.FindGameObjectsWithTag("Player").Single());
         BuffInfo shield = control.PlayerShip.GetComponent<BuffInfo>();
         Assert.Equal(BuffInfo.Buff_Type.ItemShield, shield.type);
         Run(3.9f, 0.1f);
