@@ -261,11 +261,10 @@ public class GachaResultBefor : MonoBehaviour {
 		else if(m_CheckTime < m_fDelay && m_EffectTime >= m_fPlayTime)
 		{
 			m_CheckTime += Time.deltaTime;
-			// Phase 2 rescales the spin step from this frame's length; a short frame can truncate
-			// tempdiceframe to 0 and make the step infinite, which halts the spin.
+			// Phase 2 rescales the spin step from this frame's length.
 			float tempdiceframe = m_iDiceFrame / m_fDelay;
 			tempdiceframe *= Time.deltaTime;
-			m_fFixTime = 1.0f / (int)tempdiceframe;
+			m_fFixTime = 1.0f / tempdiceframe;
 			m_fFixTime = m_fFixTime / m_iMaxFrame;
 			//ㅇㅣ까지는 돌아감... 원래는 5초 기다리는데 어차피 결과값일찍뽑으니 프로그래스바 돌게해주려고 호출
 			UpdateProgressBar();
@@ -323,7 +322,7 @@ public class GachaResultBefor : MonoBehaviour {
 			ObjResult.SetActiveRecursively(true);
 			
 			//한번뽑을때랑 여러번뽑을때 연출끝나고 나올 글자 다르니 수정해주는거
-			switch(m_iNowGachaType)
+			switch(m_iNowGachaCount)
 			{
 			case 1:
 				QDataUIText result_buy_one = QGameDataMgr.Get.FindUIText(eUIText.MSG_Cube_Text2);
@@ -332,7 +331,7 @@ public class GachaResultBefor : MonoBehaviour {
 					CubeComplete = result_buy_one.Context;
 				}
 				break;
-			case 2:
+			case 10:
 				QDataUIText result_buy_ten = QGameDataMgr.Get.FindUIText(eUIText.MSG_Cube_Text3);
 				if(result_buy_ten != null)
 				{

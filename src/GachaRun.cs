@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Draw button: reads the sale price for 1 or 10 pulls and opens the cube screen.
+/// Draw button: reads the sale price for 1 or 10 pulls, opens the cube screen and sends the draw.
 /// </summary>
 public class GachaRun : MonoBehaviour {
 	
@@ -89,6 +89,15 @@ public class GachaRun : MonoBehaviour {
 			
             // Set to 1 after every open, so the next open takes the ClearData path.
             GachaResult.m_iGachaRestartCount = 1;
+
+			REQ_GACHA req = new REQ_GACHA();
+			req.accesstoken = Global.AccountInfo.AccessToken;
+			req.userid = Global.PlayerInfo.UserID;
+			req.capsuletype = m_iGachaType;
+			req.consecutive = m_iGachaCount;
+			req.continuecapsule = false;
+			req.IsCrystal = true;
+			QUseNetworkHelper.Get.SendGachaRandomCapsule(req);
 		}
 		
 	}

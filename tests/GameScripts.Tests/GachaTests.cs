@@ -61,6 +61,8 @@ public class GachaTests : SceneTest
             item.Item_Effect.startLifetime = item.Item_Effect.duration = 0.5f;
         });
         screen.ObjResult = resultGo;
+        cube.SetActive(true);
+        Engine.Frame(0.05f);
         return screen;
     }
 
@@ -73,35 +75,40 @@ public class GachaTests : SceneTest
         return run;
     }
 
-    static void Draw(int type, int count)
+    /// <summary>Runs frames and collects the cube sprites they show.</summary>
+    static HashSet<string> Spin(GachaResultBefor screen, int frames, float dt)
     {
-        QUseNetworkHelper.Get.SendGachaRandomCapsule(new REQ_GACHA { userid = Player.UserID, capsuletype = type, consecutive = count });
+        var spins = new HashSet<string>();
+        for (int i = 0; i < frames; i++) { Engine.Frame(dt); spins.Add(screen.m_CubeDice.spriteName); }
+        return spins;
     }
 
     [Fact]
     public void DrawSpinsTheCubeAndOpensTheResultOnce()
     {
         GachaResultBefor screen = MakeCubeScreen();
-        GachaRun one = MakeRunButton(screen, 1, 1);
+        screen.gameObject.SetActive(false);
+        GachaRun one = MakeRunButton(screen, 2, 1);
         Click(one);
-        Assert.Equal(80, one.m_iPrice);
-        Assert.Equal(80, screen.m_iPrice);
+        Assert.Equal(150, one.m_iPrice);
+        Assert.Equal(150, screen.m_iPrice);
         Assert.True(screen.gameObject.activeSelf);
         Assert.False(screen.ObjCubeSelect.activeSelf);
         Assert.Equal("Cube Draw", screen.m_TitleLabel.text);
-        Engine.Frame(0.05f);
-        Draw(1, 1);
+        string draw = GameServer.Requests.Single(r => r.Api == "GACHA").Body;
+        Assert.Contains("\"capsuletype\":2,\"consecutive\":1,\"continuecapsule\":false", draw);
+        Assert.Contains("\"IsCrystal\":true", draw);
 
-        var spins = new HashSet<string>();
-        for (int i = 0; i < 20; i++) { Engine.Frame(0.05f); spins.Add(screen.m_CubeDice.spriteName); }
+        HashSet<string> spins = Spin(screen, 20, 0.05f);
         Assert.Contains("CUBE_SPIN_01", spins);
         Assert.Contains("CUBE_SPIN_14", spins);
         Assert.Equal("50%", screen.ObjLabel.GetComponent<UILabel>().text);
         Assert.Equal(3, screen.ProgressBarList.Count(b => b.GetComponent<Cube_Progress>().LitSprite.activeSelf));
         Run(1f, 0.05f);
         Assert.Equal("100%", screen.ObjLabel.GetComponent<UILabel>().text);
+        Assert.True(Spin(screen, 30, 1f / 60f).Count > 3);
         Assert.False(screen.ObjResult.activeSelf);
-        Run(1.1f, 0.05f);
+        Run(0.55f, 1f / 60f);
         Assert.True(screen.ObjResult.activeSelf);
         Assert.Equal("One capsule drawn!", screen.ObjLabel.GetComponent<UILabel>().text);
         string frame = screen.m_CubeDice.spriteName;
@@ -109,11 +116,8 @@ public class GachaTests : SceneTest
         Assert.Equal(frame, screen.m_CubeDice.spriteName);
 
         screen.GachaResultBeforClose();
-        GachaRun ten = MakeRunButton(screen, 2, 10);
-        Click(ten);
-        Assert.Equal(1500, screen.m_iPrice);
-        Engine.Frame(0.05f);
-        Draw(2, 10);
+        Click(MakeRunButton(screen, 1, 10));
+        Assert.Equal(700, screen.m_iPrice);
         Run(3.2f, 0.05f);
         Assert.Equal("Ten capsules drawn!", screen.ObjLabel.GetComponent<UILabel>().text);
     }
@@ -127,7 +131,8 @@ public class GachaTests : SceneTest
         Player.Crystal = 250;
         screen.SendMessage("RestartGacha", screen.ObjReStartButton);
         screen.SendMessage("RestartGacha", screen.ObjReStartButton);
-        GameServer.Request redraw = GameServer.Requests.Single();
+        Assert.Equal(2, GameServer.Requests.Count);
+        GameServer.Request redraw = GameServer.Requests.Last();
         Assert.Contains("\"IsCrystal\":true", redraw.Body);
         Assert.Contains("\"continuecapsule\":true", redraw.Body);
         Run(1.1f, 0.05f);
@@ -141,7 +146,7 @@ public class GachaTests : SceneTest
         screen.SendMessage("RestartGacha", screen.ObjReStartButton);
         LokiNetSDKController.SharedInstance().SendMessage("OnPurchaseSuccess", "GachaCube100");
         Assert.Contains("\"IsCrystal\":false", GameServer.Requests.Last().Body);
-        Assert.Equal(2, GameServer.Requests.Count);
+        Assert.Equal(3, GameServer.Requests.Count);
         Assert.Equal("Purchase complete.", box.MessageLabel.text);
 
         screen.GachaResultBeforClose();
@@ -158,9 +163,7 @@ public class GachaTests : SceneTest
         menu.StarLabel = Child<UILabel>(bottom, "Stars");
         GameServer.GachaPrizes.AddRange(new[] { new[] { 1, 10, 2 }, new[] { 1, 1, 5 }, new[] { 2, 5001, 1 }, new[] { 3, 0, 1 } });
         GachaResultBefor screen = MakeCubeScreen();
-        Click(MakeRunButton(screen, 1, 1));
-        Engine.Frame(0.05f);
-        Draw(1, 4);
+        Click(MakeRunButton(screen, 1, 4));
         Run(3.05f, 0.05f);
         Gacharesult result = screen.m_GachaResult;
         Transform grid = result.m_ObjGrid.transform;
