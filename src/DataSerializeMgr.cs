@@ -16,10 +16,14 @@ public static class DataSerializeMgr
 	}
 
 	/// <summary>
-	/// Writes what was set to storage.
+	/// Writes what was set to storage, with the current player's local record.
 	/// </summary>
 	public static void Save()
 	{
+		if (Global.PlayerInfo != null)
+		{
+			PlayerPrefs.SetString(PlayerInfo.LocalInfoKey, Global.PlayerInfo.LocalInfo());
+		}
 		PlayerPrefs.Save();
 	}
 }

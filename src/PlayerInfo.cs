@@ -131,16 +131,58 @@ public class PlayerInfo
 	}
 
 	/// <summary>
-	/// Writes the player's local data to storage: the current ships and the login streak.
+	/// The storage key of the player's local record: the current ships, the login streak and the
+	/// story stars.
 	/// </summary>
-	public void UpdateLocalInfo()
+	public const string LocalInfoKey = "PlayerLocalInfo";
+
+	/// <summary>
+	/// A new player starts from the local record that an earlier run saved, when there is one.
+	/// </summary>
+	public PlayerInfo()
+	{
+		string saved = DataSerializeMgr.GetString(LocalInfoKey, string.Empty);
+		if (saved.Length == 0)
+		{
+			return;
+		}
+		LitJson.JsonData info = LitJson.JsonMapper.ToObject(saved);
+		GameInfo.CurrentMainShipIdx = (int)info["CurrentMainShipIdx"];
+		GameInfo.CurrentSubShipIdx = (int)info["CurrentSubShipIdx"];
+		SuccessiveLoginDays = (int)info["SuccessiveLoginDays"];
+		LastLoginTime = System.DateTime.Parse((string)info["LastLoginTime"], null, System.Globalization.DateTimeStyles.RoundtripKind);
+		for (int i = 0; i < m_StoryStage_AwardStarNum.Length; ++i)
+		{
+			m_StoryStage_AwardStarNum[i].StoryAwardStarNum_stage = (int)info["AwardStars"][i];
+		}
+	}
+
+	/// <summary>
+	/// The player's local record, as the JSON that is kept under LocalInfoKey.
+	/// </summary>
+	public string LocalInfo()
 	{
 		LitJson.JsonData info = new LitJson.JsonData();
 		info["CurrentMainShipIdx"] = GameInfo.CurrentMainShipIdx;
 		info["CurrentSubShipIdx"] = GameInfo.CurrentSubShipIdx;
 		info["SuccessiveLoginDays"] = SuccessiveLoginDays;
 		info["LastLoginTime"] = LastLoginTime.ToString("o");
-		DataSerializeMgr.SetString("PlayerLocalInfo", info.ToJson());
+		LitJson.JsonData stars = new LitJson.JsonData();
+		stars.SetJsonType(LitJson.JsonType.Array);
+		foreach (StoryStageAwardStar star in m_StoryStage_AwardStarNum)
+		{
+			stars.Add(star.StoryAwardStarNum_stage);
+		}
+		info["AwardStars"] = stars;
+		return info.ToJson();
+	}
+
+	/// <summary>
+	/// Writes the player's local record to storage.
+	/// </summary>
+	public void UpdateLocalInfo()
+	{
+		DataSerializeMgr.SetString(LocalInfoKey, LocalInfo());
 		DataSerializeMgr.Save();
 	}
 }

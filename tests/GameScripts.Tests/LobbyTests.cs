@@ -5,17 +5,27 @@ using Xunit;
 
 public class LobbyTests : SceneTest
 {
-    readonly GameObject uiRoot;
-    readonly CommonMessageBox box;
-    readonly PayPlaneMessgeBox payBox;
-    readonly TopMenuEvent topMenu;
-    readonly EventStartAndReady startButton;
-    readonly SelectModeLevel modePanel;
-    readonly PayPackageUIManager packages;
-    readonly GameObject loadingPanel;
+    GameObject uiRoot;
+    CommonMessageBox box;
+    PayPlaneMessgeBox payBox;
+    TopMenuEvent topMenu;
+    EventStartAndReady startButton;
+    SelectModeLevel modePanel;
+    PayPackageUIManager packages;
+    GameObject loadingPanel;
     readonly AudioClip startClip = new AudioClip(), supplyClip = new AudioClip();
 
     public LobbyTests()
+    {
+        BuildLobby();
+        AddMainShip(1, 1);
+        AddSubShip(1, 1, 101);
+        Global.PlayerInfo.UserID = "kim";
+        Global.AccountInfo.AccessToken = "token";
+    }
+
+    /// <summary>The lobby scene as it loads at each start of the program.</summary>
+    void BuildLobby()
     {
         uiRoot = Make("UIRoot");
         box = MakeMessageBox();
@@ -54,10 +64,8 @@ public class LobbyTests : SceneTest
         foreach (string name in new[] { "Bronze", "Silver", "Gold", "Infinity", "Vip" })
             Make(name, packagesGo).SetActive(false);
         packagesGo.SetActive(true);
-        AddMainShip(1, 1);
-        AddSubShip(1, 1, 101);
-        Global.PlayerInfo.UserID = "kim";
-        Global.AccountInfo.AccessToken = "token";
+        payBox.BuyTarget = button.gameObject;
+        Button(payGo, "Buy", payGo, "OnClickBuy");
     }
 
     static PlayerInfo Player { get { return Global.PlayerInfo; } }
@@ -72,16 +80,29 @@ public class LobbyTests : SceneTest
         Assert.Equal("Saver II", payBox.NameLabel.text);
         Assert.Equal("Power 170", payBox.CapacityLabel.text);
         Assert.Equal(PayPlaneMessgeBox.PAYTYPE.MainPlane, payBox.PayType);
+        Player.Core = 6000;
+        Click(payBox.transform.Find("Buy"));
+        Assert.False(payBox.gameObject.activeSelf);
+        Assert.Equal("UNLOCK_MAIN", GameServer.Requests.Single().Api);
+        Assert.False(Player.CurrentMainShip.IsLocked);
+        Assert.Equal(1000, Player.Core);
 
-        Player.CurrentMainShip.IsLocked = false;
         Player.Inventory.SubShipList.Clear();
         AddSubShip(1, 2, 201).IsLocked = true;
         Assert.False(startButton.StartEvent());
         Assert.Equal("Hawk", payBox.NameLabel.text);
         Assert.Equal("Power 80", payBox.CapacityLabel.text);
-        Assert.Empty(GameServer.Requests);
+        Click(payBox.transform.Find("Buy"));
+        Assert.Equal("Buy Hawk for 3,000 core?", box.MessageLabel.text);
+        Click(box.ButtonNO);
+        Assert.Single(GameServer.Requests);
+        startButton.StartEvent();
+        Click(payBox.transform.Find("Buy"));
+        Click(box.ButtonOK);
+        Assert.Equal("UNLOCK_SUB", GameServer.Requests.Last().Api);
+        Assert.False(Player.CurrentSub.IsLocked);
+        GameServer.Requests.Clear();
 
-        Player.CurrentSub.IsLocked = false;
         Assert.True(startButton.StartEvent());
         Assert.True(modePanel.gameObject.activeSelf);
         SetupDataInfo.Get.ModeLevel = (int)MODE_LEVEL_TYPE.HELL;
@@ -325,6 +346,31 @@ public class LobbyTests : SceneTest
         startButton.ButtonState = EventStartAndReady.BtnState.eReady;
         Click(startButton);
         Assert.True(story.m_bStart);
+    }
+
+    [Fact]
+    public void StoryStarsAndCurrentShipsComeBackInANewRun()
+    {
+        storyintroctrl story = MakeStoryMap(out _, out _);
+        story.gameObject.SetActive(true);
+        Engine.Frame();
+        Player.GameInfo.CurrentMainShipIdx = 2;
+        Player.GameInfo.CurrentSubShipIdx = 3;
+        story.m_nStoryGotStars[4] = 2;
+        story.SaveInfo();
+
+        Engine.Reset();
+        Global.PlayerInfo = new PlayerInfo();
+        BuildLobby();
+        Assert.Equal(2, Player.GameInfo.CurrentMainShipIdx);
+        Assert.Equal(3, Player.GameInfo.CurrentSubShipIdx);
+        story = MakeStoryMap(out _, out _);
+        story.gameObject.SetActive(true);
+        Run(0.04f);
+        Assert.Equal(2, story.m_nStoryGotStars[4]);
+        Assert.True(story.m_followCtrl[4].m_Stars[1].activeSelf);
+        Assert.False(story.m_followCtrl[4].m_Stars[2].activeSelf);
+        Assert.Equal(-1, story.m_nStoryGotStars[5]);
     }
 
     [Fact]
