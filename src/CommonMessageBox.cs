@@ -1,9 +1,11 @@
 using UnityEngine;
 using System;
+using System.Collections.Generic;
 
 /// <summary>
 /// The shared message box: shows a text with OK, OK and NO, or no buttons, and calls back with
-/// the button pressed (true for OK). A box with no buttons closes itself after a moment.
+/// the button pressed (true for OK). A box with no buttons closes itself after a moment. A message
+/// sent while another is showing waits, and shows when that one closes.
 /// </summary>
 public class CommonMessageBox : MonoBehaviour
 {
@@ -21,6 +23,7 @@ public class CommonMessageBox : MonoBehaviour
 	public float AutoCloseTime = 2.0f;
 
 	Action<bool> m_Callback;
+	readonly Queue<Action> m_Waiting = new Queue<Action>();
 
 	static CommonMessageBox m_Instance = null;
 
@@ -49,6 +52,11 @@ public class CommonMessageBox : MonoBehaviour
 
 	public void SendMsg(string text, MessageType type, Action<bool> callback = null)
 	{
+		if (Window.activeSelf)
+		{
+			m_Waiting.Enqueue(() => SendMsg(text, type, callback));
+			return;
+		}
 		m_Callback = callback;
 		MessageLabel.text = text;
 		NGUITools.SetActive(Window, true);
@@ -85,5 +93,9 @@ public class CommonMessageBox : MonoBehaviour
 	{
 		m_Callback = null;
 		NGUITools.SetActive(Window, false);
+		if (m_Waiting.Count > 0)
+		{
+			m_Waiting.Dequeue()();
+		}
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for NGUI's UICenterOnChild: Recenter picks the active child nearest the panel's centre
 // and moves this object so that child sits at the centre; it recenters when a drag of its panel
-// finishes.
+// finishes, hooked once, the first time it is enabled, and kept hooked.
 using UnityEngine;
 
 public class UICenterOnChild : MonoBehaviour
@@ -10,13 +10,9 @@ public class UICenterOnChild : MonoBehaviour
 
     void OnEnable()
     {
+        if (mDrag != null) return;
         mDrag = NGUITools.FindInParents<UIDraggablePanel>(gameObject);
         if (mDrag != null) mDrag.onDragFinished += Recenter;
-    }
-
-    void OnDisable()
-    {
-        if (mDrag != null) mDrag.onDragFinished -= Recenter;
     }
 
     public void Recenter()

@@ -109,6 +109,7 @@ public class BombTests : SceneTest
         Assert.Equal(1f, Time.timeScale);
         Assert.False(WaitNetworkMgr.Get.IsUse("Payment"));
         Assert.Equal("Purchase failed.", box.MessageLabel.text);
+        Click(box.ButtonOK);
 
         Click(panel);
         Succeed("AirHunter_FastBomb");
@@ -270,6 +271,7 @@ public class BombTests : SceneTest
         Assert.Equal("Buyzzal_DaZhao", LokiNet.PurchaseRequests.Single());
         Engine.Frame();
         Assert.Equal("Purchase failed.", box.MessageLabel.text);
+        Click(box.ButtonOK);
         Assert.Equal(20, Global.PlayerInfo.Crystal);
 
         offer.SendMessage("OnClick_DaZhao");
@@ -338,6 +340,7 @@ public class BombTests : SceneTest
         Assert.Equal("AirHunter_Charge68", LokiNet.PurchaseRequests.Single());
         Engine.Frame();
         Assert.Equal("Purchase failed.", box.MessageLabel.text);
+        Click(box.ButtonOK);
         gift.SendMessage("OnClick_AirBomb");
         Assert.Equal(2, LokiNet.PurchaseRequests.Count);
 
@@ -350,7 +353,11 @@ public class BombTests : SceneTest
         Assert.False(gift.gameObject.activeSelf);
         Assert.False(quitGo.activeSelf);
         Assert.False(quit.IsEscape);
+        Assert.Equal("The package items have been added.", box.MessageLabel.text);
+        Assert.False(box.ButtonOK.activeSelf);
+        Run(box.AutoCloseTime + 0.1f);
         Assert.Equal("Purchase complete.", box.MessageLabel.text);
+        Assert.True(box.ButtonOK.activeSelf);
 
         quitGo.SetActive(true);
         view.SetActive(false);

@@ -215,12 +215,18 @@ public class ContinueTests : SceneTest
     {
         ContinueGameDialog dialog = MakeContinueDialog(MAIN_PLANE_TYPE.Saver1);
         Global.AccountInfo.AccessToken = "token";
+        Run(1f);
+        GameServer.FailNext("FINISH_WARP", 102);
+        dialog.RequestEasyModeFinish();
+        Assert.Equal("You have played for a long time. Please log in again.", box.MessageLabel.text);
+        Assert.Equal(0f, Global.ClientRuningTime.RunningSeconds, 3);
         GameServer.FailNext("FINISH_WARP", 99, "Server maintenance");
         dialog.RequestEasyModeFinish();
         Assert.False(WaitNetworkMgr.Get.IsUse("REQ_FINISH"));
-        Assert.Equal("Server maintenance", box.MessageLabel.text);
         Click(box.ButtonOK);
         Assert.Null(Global.AccountInfo.AccessToken);
+        Assert.Equal("Server maintenance", box.MessageLabel.text);
+        Click(box.ButtonOK);
         Engine.Frame();
         Assert.Equal("LoginScene", Application.loadedLevelName);
     }
@@ -229,19 +235,13 @@ public class ContinueTests : SceneTest
     public void FinishFailuresRetryOrGoToTheLobby()
     {
         ContinueGameDialog dialog = MakeContinueDialog(MAIN_PLANE_TYPE.Saver1);
-        Run(1f);
-        GameServer.FailNext("FINISH_WARP", 102);
-        dialog.RequestEasyModeFinish();
-        Assert.Equal("You have played for a long time. Please log in again.", box.MessageLabel.text);
-        Assert.Equal(0f, Global.ClientRuningTime.RunningSeconds, 3);
-
         GameServer.FailNext("FINISH_WARP", 5);
         SetupDataInfo.Get.ModeLevel = (int)MODE_LEVEL_TYPE.EASY;
         dialog.RequestEasyModeFinish();
         Assert.Equal("The result could not be sent. Try again?", box.MessageLabel.text);
         Assert.True(box.ButtonNO.activeSelf);
         Click(box.ButtonOK);
-        Assert.Equal(3, GameServer.Requests.Count);
+        Assert.Equal(2, GameServer.Requests.Count);
 
         GameServer.FailNext("FINISH_WARP", 5);
         dialog.RequestEasyModeFinish();

@@ -142,6 +142,7 @@ public class GachaTests : SceneTest
         Assert.Equal("GachaCube100", LokiNet.PurchaseRequests.Single());
         Engine.Frame(0.05f);
         Assert.Equal("Purchase failed.", box.MessageLabel.text);
+        Click(box.ButtonOK);
         Run(1.1f, 0.05f);
         screen.SendMessage("RestartGacha", screen.ObjReStartButton);
         LokiNetSDKController.SharedInstance().SendMessage("OnPurchaseSuccess", "GachaCube100");

@@ -29,7 +29,9 @@ public class HangarTests : SceneTest
 
     FavorPanel MakeFavorPanel(out GameObject[] slotIcons)
     {
-        GameObject view = Make("View", uiRoot);
+        GameObject favorGo = Make("Favor", uiRoot);
+        favorGo.AddComponent<UIPanel>();
+        GameObject view = Make("View", favorGo);
         view.AddComponent<UIPanel>();
         view.AddComponent<SpringPanel>().enabled = false;
         UIDraggablePanel drag = view.AddComponent<UIDraggablePanel>();
@@ -42,7 +44,6 @@ public class HangarTests : SceneTest
             p.AddComponent<UICheckbox>();
             p.AddComponent<UIButtonMessage>();
         });
-        GameObject favorGo = Make("Favor", view);
         var icons = new GameObject[3];
         var arrows = new GameObject[3];
         for (int i = 0; i < 3; i++)
@@ -104,9 +105,13 @@ public class HangarTests : SceneTest
         favor.DraggablePanel.Press(false);
         Assert.Equal("Saver II", favor.PlaneNameLabel.text);
         Assert.Equal("ATK 230", favor.PlaneLevelLabel.text);
+        favor.DraggablePanel.Drag(new Vector2(-110, 0));
+        favor.DraggablePanel.Press(false);
+        Assert.Equal("Saver", favor.PlaneNameLabel.text);
 
         Click(grid.GetChild(1));
         Assert.Equal("已经在队列中", box.MessageLabel.text);
+        Run(box.AutoCloseTime + 0.1f);
         Click(grid.GetChild(0));
         Click(grid.GetChild(2));
         Assert.Equal(new[] { 2, 1, 4 }, Global.FavorDataMng.GetDataArr());
