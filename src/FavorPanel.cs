@@ -352,13 +352,14 @@ public class FavorPanel : MonoBehaviour
             DraggablePanel.onDragFinished += OnDragFinished;
         }
 
-        // A grid is only added here; RootGrid is left null in that branch.
+        // Without a RootGrid this object is the grid; a UIGrid is added when it has none.
         if (RootGrid == null)
         {
             UIGrid grid = this.gameObject.GetComponent<UIGrid>();
             if(grid == null)
             {
                 this.gameObject.AddComponent<UIGrid>();
+                RootGrid = this.gameObject;
             }
             else
             {

@@ -279,7 +279,8 @@ public class Gacharesult : MonoBehaviour
                             QDataGoldCapsule data = QGameDataMgr.Get.FindGoldCapsule(info.RewardID);
                             if(data == null)
                             {
-                                // Returns without an item, and the added child stays in the grid.
+                                // Removes the added row and returns without an item.
+                                NGUITools.Destroy(items);
                                 return null;
                             }
                             gachaitem.strItemInfo2 = data.ScriptName;
@@ -357,6 +358,7 @@ public class Gacharesult : MonoBehaviour
                         QDataPartsAbility parts = QGameDataMgr.Get.FindPartsAbilityItem(info.RewardID);
                         if (parts == null)
                         {
+                            NGUITools.Destroy(items);
                             return null;
                         }
 

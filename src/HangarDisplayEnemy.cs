@@ -19,7 +19,7 @@ public class HangarDisplayEnemy : MonoBehaviour {
 	void Start () 
     {
         StartPos = this.gameObject.transform.position;
-	
+        InvokeRepeating("UpdatePosition", 3.0f, 3.0f);
 	}
 
     /// <summary>
@@ -44,7 +44,7 @@ public class HangarDisplayEnemy : MonoBehaviour {
         }
         else
         {
-            this.gameObject.tag = null;
+            this.gameObject.tag = "Untagged";
         }
     }
 

@@ -204,6 +204,9 @@ public class ListItem_Upgrade : MonoBehaviour {
         if( _Level == _MaxLevel )  // 최대레벨이면 강화할 필요 없음
             return;
 
+        if (!CheckCore())
+            return;
+
         PlayerInfo playerInfo = Global.PlayerInfo;
         if (null != playerInfo)
         {

@@ -149,7 +149,7 @@ public class LoginSendEventHandler : MonoBehaviour
 		{
 			// Rotates at 360 degrees per second clockwise, independent of frame rate.
 			m_spriteLoop.transform.Rotate( 0.0f, 0.0f, -m_rotateSpeed * Time.deltaTime );			
-			m_fTime += Time.fixedDeltaTime;	            
+			m_fTime += Time.deltaTime;	            
 		}
 	}
 

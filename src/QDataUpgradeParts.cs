@@ -171,7 +171,7 @@ public class QDataWeaponAddShot
 	public int SupportShotLevel;
 
 	/// <summary>
-	/// NextUpgrade has no initializer here, so it always stays 0 whatever the table holds.
+	/// Reads one extra-shot level, with the ID of the next level in NextUpgrade.
 	/// </summary>
 	public static QDataWeaponAddShot Create(QGameDataTable dataTable, ArrayList arrayData)
 	{
@@ -181,6 +181,7 @@ public class QDataWeaponAddShot
             PlaneType = (MAIN_PLANE_TYPE)System.Enum.Parse(typeof(MAIN_PLANE_TYPE), dataTable.GetDataByString(arrayData, "PlaneType")),
             PlaneID = dataTable.GetDataByInt(arrayData, "PlaneID"),           
 			Level = dataTable.GetDataByInt(arrayData, "Level"),
+            NextUpgrade = dataTable.GetDataByInt(arrayData, "NextUpgrade"),
             ShotType = (PLAYER_SUBWEAPON_TYPE)System.Enum.Parse(typeof(PLAYER_SUBWEAPON_TYPE), dataTable.GetDataByString(arrayData, "ShotType")),
             ShotCount = dataTable.GetDataByInt(arrayData, "ShotCount"),
             ShotCooltime = dataTable.GetDataByInt(arrayData, "ShotCooltime"),

@@ -118,7 +118,7 @@ public class WaitNetworkScript : MonoBehaviour
             return;
         }
 
-        m_labelContext.text = string.Empty; 
+        m_labelContext.text = IsWaitTime() ? m_strText : string.Empty; 
 	}
 
     bool IsWaitTime()

@@ -165,10 +165,10 @@ public class storyintroctrl : MonoBehaviour {
 	{
         int nTabIdx = m_CurrentStoryStageMax - 1;
 		// With no stage passed, m_CurrentStoryStageMax is 0 and the index becomes -1. It is forced
-		// to 1 so the array index stays valid.
+		// to 0, the first stage, so the array index stays valid.
 		if( nTabIdx < 0 )
 		{
-			nTabIdx = 1;
+			nTabIdx = 0;
 		}
 
          var vAnChorColliderPos = m_StoryObjNode[nTabIdx].transform.localPosition;
@@ -191,7 +191,7 @@ public class storyintroctrl : MonoBehaviour {
 	/// </summary>
 	public void MoveToSpecialStoryNodeByRelative()
 	{
-        int nTabIdx = m_CurrentStoryStageMax - 1;
+        int nTabIdx = Mathf.Max(m_CurrentStoryStageMax - 1, 0);
 		
 		Vector3 temp = m_StoryObjNode[nTabIdx].transform.localPosition;
 		Vector3  rel = new Vector3(0, -temp.y, 0f);
@@ -1165,7 +1165,7 @@ public class storyintroctrl : MonoBehaviour {
 	/// </summary>
 	public void OnStoryPress()
 	{
-        StartPlayCG(m_CurrentStoryStageMax-1);
+        StartPlayCG(Mathf.Max(m_CurrentStoryStageMax-1, 0));
 	}
 
     /// <summary>

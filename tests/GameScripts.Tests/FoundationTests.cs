@@ -165,11 +165,14 @@ public class FoundationTests : SceneTest
         HangarDisplayEnemy enemy = go.AddComponent<HangarDisplayEnemy>();
         Run(1f);
         Assert.Equal(100f, go.transform.position.x, 1);
+        Run(3f);
+        Assert.InRange(go.transform.position.x, 180f, 220f);
 
         enemy.SetEnemyDisplay(false);
-        Assert.Null(go.tag);
+        Assert.Equal("Untagged", go.tag);
+        float stopped = go.transform.position.x;
         Run(1f);
-        Assert.Equal(100f, go.transform.position.x, 1);
+        Assert.Equal(stopped, go.transform.position.x);
 
         enemy.SetEnemyDisplay(true);
         Assert.Equal("Enemy", go.tag);

@@ -135,6 +135,26 @@ public class HangarTests : SceneTest
         Assert.Equal(new[] { -1, 1, 4 }, Global.FavorDataMng.GetDataArr());
     }
 
+    [Fact]
+    public void SortiePanelOnItsOwnGridListsTheShips()
+    {
+        GameObject view = Make("View", uiRoot);
+        view.AddComponent<UIPanel>();
+        GameObject gridGo = Make("Grid", view);
+        FavorPanel favor = Build<FavorPanel>(gridGo, f =>
+        {
+            f.ItemPref_MainPlane = MakePrefab("PlaneItem", p => p.AddComponent<FavorItemInfo>());
+            f.DraggablePanel = view.AddComponent<UIDraggablePanel>();
+            f.OrderItemTexture = new[] { Make("Slot0", uiRoot) };
+            f.OrderItemArrow = new[] { Make("Arrow0", uiRoot) };
+        });
+        Engine.Frame();
+        favor._IsVisible = true;
+        favor._IsVisible = true;
+        Assert.Same(gridGo, favor.RootGrid);
+        Assert.Equal(1, gridGo.GetComponentsInChildren<FavorItemInfo>().Single()._Index);
+    }
+
     Event_BuyAndUpgrade MakeBuyButton()
     {
         UIButton button = MakeButton("Buy");
@@ -245,7 +265,7 @@ public class HangarTests : SceneTest
         row.SendMessage("UpgradeClick");
         Assert.Empty(GameServer.Requests);
         row._UpgradeParts = ListItem_Upgrade.UI_UPGRADE_PARTS.eMain_Weapon;
-        Player.Core = 1000;
+        Player.Core = 13000;
         row.SendMessage("UpgradeClick");
         GameServer.Request request = GameServer.Requests.Single();
         Assert.Equal("UPGRADE_MAIN", request.Api);
@@ -253,7 +273,7 @@ public class HangarTests : SceneTest
         Assert.Contains("\"upgrade_id\":1002", request.Body);
         Assert.False(row.UpgradeButtonTM.GetComponent<UIButton>().isEnabled);
         Assert.Equal(1002, Player.CurrentMainShip.Weapon.Id);
-        Assert.Equal(900, Player.Core);
+        Assert.Equal(12900, Player.Core);
 
         row._UpgradeParts = ListItem_Upgrade.UI_UPGRADE_PARTS.eSub_Weapon;
         row.SendMessage("UpgradeClick");
@@ -271,7 +291,10 @@ public class HangarTests : SceneTest
         CommonBottomMenu bottom = Make("CommonBottomMenuPrefab", uiRoot).AddComponent<CommonBottomMenu>();
         bottom.CoreBuyPanel = Make("CoreShop");
         bottom.CoreBuyPanel.SetActive(false);
-        row.SendMessage("CheckCore");
+        row._Level = 2;
+        Player.Core = 100;
+        row.SendMessage("UpgradeClick");
+        Assert.Equal(2, GameServer.Requests.Count);
         Assert.Equal("Not enough core. Go to the core shop?", box.MessageLabel.text);
         Click(box.ButtonOK);
         Assert.True(bottom.CoreBuyPanel.activeSelf);

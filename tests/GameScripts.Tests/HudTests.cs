@@ -61,6 +61,7 @@ public class HudTests : SceneTest
         Assert.Equal(new Vector3(5, -3, 0), ship.transform.position);
         Assert.Equal(1001, ship.GetComponent<WeaponEquip>().WeaponData.PartsID);
         Assert.Equal(PLAYER_SUBWEAPON_TYPE.SideShot, ship.GetComponent<SubWeaponEquip>().WeaponAddShotdata.ShotType);
+        Assert.Equal(1002, ship.GetComponent<SubWeaponEquip>().WeaponAddShotdata.NextUpgrade);
 
         Global.PlayerInfo.GameInfo.Combo = 12;
         Global.PlayerInfo.GameInfo.OnContinueGame();

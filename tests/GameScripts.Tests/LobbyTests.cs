@@ -349,6 +349,18 @@ public class LobbyTests : SceneTest
     }
 
     [Fact]
+    public void NewPlayerStoryIntroPlaysTheFirstStage()
+    {
+        storyintroctrl story = MakeStoryMap(out _, out _);
+        Player.nPassMaxStoryStageID = 0;
+        story.gameObject.SetActive(true);
+        Engine.Frame();
+        story.OnStoryPress();
+        Assert.True(story.m_bStart);
+        Assert.Equal(0, story.m_nSelectedStoryIdx);
+    }
+
+    [Fact]
     public void StoryStarsAndCurrentShipsComeBackInANewRun()
     {
         storyintroctrl story = MakeStoryMap(out _, out _);

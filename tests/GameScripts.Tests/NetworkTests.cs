@@ -22,6 +22,10 @@ public class NetworkTests : SceneTest
         Transform loop = panel.transform.Find("SpriteLoop");
         Run(0.25f, 0.05f);
         Assert.Equal(270f, loop.eulerAngles.z, 1);
+        UILabel context = panel.transform.Find("Context").GetComponent<UILabel>();
+        Assert.Equal("", context.text);
+        Run(5f, 0.05f);
+        Assert.Equal("Connecting to the server", context.text);
         wait.Hide("A");
         Assert.False(panel.activeSelf);
         Assert.False(wait.IsUse("A"));
