@@ -35,6 +35,7 @@ public class ContinueGameDialog : MonoBehaviour
 	private float 					nextChooseTime = 10.0f;
 	private Vector3 				originCountScaletk = new Vector3();
 	private float 					ScaleSpeedtk = 100.0f;
+	private bool 					m_bModeFinish = false;
 
 	// Use this for initialization
 	void Start ()
@@ -97,8 +98,9 @@ public class ContinueGameDialog : MonoBehaviour
 	private void show()
 	{
 		// Restarts the countdown; Update keeps running while this object is active, so chooseTime
-		// has to be refilled here before the dialog is shown.
+		// and the count it sounds next have to be refilled here before the dialog is shown.
 		chooseTime = 10.0f;
+		nextChooseTime = 10.0f;
 		
 		Vector3 position = targetPanel.gameObject.transform.localPosition;
 		position.Set(0.0f,0.0f,position.z);
@@ -468,6 +470,7 @@ public class ContinueGameDialog : MonoBehaviour
 		// The Easy and Hell requests are identical and use the mode-finish success handler, which
 		// does not show the result panel.
 		REQ_FINISH_V31 req_finish = Global.PlayerInfo.GameInfo.MakeFinishWarpRequest();
+		m_bModeFinish = true;
 
 		WaitNetworkMgr.Get.Show("REQ_FINISH", false);
 		NetPlayManager.Get.RequestFinishWarp(req_finish, OnResFinshModeSuccess, OnResFinishFailed);
@@ -476,6 +479,7 @@ public class ContinueGameDialog : MonoBehaviour
 	public void RequestEasyModeFinish()
 	{
 		REQ_FINISH_V31 req_finish = Global.PlayerInfo.GameInfo.MakeFinishWarpRequest();
+		m_bModeFinish = true;
 
 		WaitNetworkMgr.Get.Show("REQ_FINISH", false);
 		NetPlayManager.Get.RequestFinishWarp(req_finish, OnResFinshModeSuccess, OnResFinishFailed);
@@ -484,6 +488,7 @@ public class ContinueGameDialog : MonoBehaviour
 	private void RequestFinish()
 	{
 		REQ_FINISH_V31 req_finish = Global.PlayerInfo.GameInfo.MakeFinishWarpRequest();
+		m_bModeFinish = false;
 
 		WaitNetworkMgr.Get.Show("REQ_FINISH", false);
 		NetPlayManager.Get.RequestFinishWarp(req_finish, OnResFinshSuccess, OnResFinishFailed);
@@ -521,8 +526,9 @@ public class ContinueGameDialog : MonoBehaviour
 	{
 		if(ok)
 		{
-			// A retry sends the finish request again, choosing the handler by the current mode.
-			switch((MODE_LEVEL_TYPE)SetupDataInfo.Get.ModeLevel)
+			// A retry sends the failed finish request again: the result request after a death, the
+			// current mode's request after a mode finish.
+			switch(m_bModeFinish ? (MODE_LEVEL_TYPE)SetupDataInfo.Get.ModeLevel : MODE_LEVEL_TYPE.NORMAL)
 			{
 			case MODE_LEVEL_TYPE.EASY:
 				RequestEasyModeFinish();
@@ -537,7 +543,8 @@ public class ContinueGameDialog : MonoBehaviour
 		}
 		else
 		{
-			UILoadingView loadingview = GameObject.Find("UILoadingView").GetComponent<UILoadingView>();
+			GameObject loadingViewObj = GameObject.Find("UILoadingView");
+			UILoadingView loadingview = loadingViewObj != null ? loadingViewObj.GetComponent<UILoadingView>() : null;
 			Global.LobbyPanelType = TopMenuEvent.TopMenuPanelType.Panel_Ranking;
 			if(loadingview != null)
 			{

@@ -44,9 +44,10 @@ public class DaZhaoMgr : MonoBehaviour {
 
     public void SetDaZhaoButtonByPlaneBomeType(DaZhaoMgr.EM_DaZhao _em)
     {
-        // ReSet only clears the mode; buttons switched on by earlier calls are never switched off
-        // here.
+        // Buttons switched on by earlier calls are switched off before the new mode's one is shown.
         ReSet();
+        BombButton.SetActive(false);
+        ItemEventPanel.SetActive(false);
         CurrEM_DaZhao = _em;
 
         if (_em == EM_DaZhao.Boom || _em == EM_DaZhao.Boom2 || _em == EM_DaZhao.Boom3 || _em == EM_DaZhao.Boom4)

@@ -39,9 +39,8 @@ public class HUD_PlayerHp : MonoBehaviour {
             _Effect_Fg_UIFilledSprite.fillAmount -= Time.deltaTime*0.4f;
         }
 
-        // Skipping at full health also skips the divide while both values are still 0 before the
-        // player is found.
-        if (PlayerHp == PlayerMaxHp)//不操作
+        // Skips the divide while both values are still 0 before the player is found.
+        if (PlayerMaxHp == 0)//不操作
             return;
 
        

@@ -37,6 +37,7 @@ public class HudLabelFps : MonoBehaviour
             Process currentProcess = Process.GetCurrentProcess();
             long usedMemory = currentProcess.PrivateMemorySize64;
             long totalMemory = currentProcess.VirtualMemorySize64;
+            currentProcess.Dispose();
 
             // Byte counts become kilobytes through integer division by 1024.
             format += string.Format("\n used:{0}k \n total:{1}k", usedMemory / 1024, totalMemory / 1024);

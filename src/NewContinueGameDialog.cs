@@ -230,10 +230,9 @@ public class NewContinueGameDialog : MonoBehaviour
         fakeRes.ScorePct = 0;
 
         const int RANKING_TYPE_STORY = 1;
-        // Boss and enemy ids come from the best story-mode record, index 1, not from this run's
-        // request.
-        fakeRes.BossID = Global.PlayerInfo.PlayerBestContinueInfoForMode[(int)RANKING_TYPE_STORY].bossIndex.GetSafty();
-        fakeRes.EnemyID = Global.PlayerInfo.PlayerBestContinueInfoForMode[(int)RANKING_TYPE_STORY].enemyIndex.GetSafty();
+        // Boss and enemy ids come from this run's request.
+        fakeRes.BossID = req.boss_id;
+        fakeRes.EnemyID = req.enemy_id;
         fakeRes.GetScore = req.get_score;
         fakeRes.GetCombo = req.get_combo;
         fakeRes.DestroyBossCount = req.boss_count;
@@ -248,8 +247,8 @@ public class NewContinueGameDialog : MonoBehaviour
     }
 
     /// <summary>
-    /// Same local finish as RequestFinish, but boss and enemy come from this run, and a win on the
-    /// furthest reached story stage advances end_stage by one.
+    /// Same local finish as RequestFinish, but a win on the furthest reached story stage advances
+    /// end_stage by one.
     /// </summary>
     public void F_RequestFinish( bool IsWin )
     {
@@ -454,7 +453,8 @@ public class NewContinueGameDialog : MonoBehaviour
         }
         else
         {
-            UILoadingView uiLoadingView = GameObject.Find("UILoadingView").GetComponent<UILoadingView>();
+            GameObject loadingViewObj = GameObject.Find("UILoadingView");
+            UILoadingView uiLoadingView = loadingViewObj != null ? loadingViewObj.GetComponent<UILoadingView>() : null;
             Global.LobbyPanelType = TopMenuEvent.TopMenuPanelType.Panel_Ranking;
             if (uiLoadingView != null)
             {
@@ -508,6 +508,9 @@ public class NewContinueGameDialog : MonoBehaviour
 
 		if(featureID.Equals(LokiNet.ProductsEnum.Product_AirHunter_3.ToString())) 
         {
+			LokiNetSDKController.PurchaseSuccessEvent -= OnSkyNetPurchase_NextReliveSuccess;
+			LokiNetSDKController.PurchaseFailedEvent -= OnSkyNetPurchaseFailed;
+
 			OnRequestContinue(false);
 
 			QUseNetworkHelper.Get.ShowBuyOK();
@@ -524,6 +527,7 @@ public class NewContinueGameDialog : MonoBehaviour
 	public void OnSkyNetPurchaseFailed(string sItemID)
 	{
 		LokiNetSDKController.PurchaseSuccessEvent -= OnSkyNetPurchase_LReliveSuccess;
+		LokiNetSDKController.PurchaseSuccessEvent -= OnSkyNetPurchase_NextReliveSuccess;
 		LokiNetSDKController.PurchaseFailedEvent -= OnSkyNetPurchaseFailed;
 
 		QUseNetworkHelper.Get.ShowBuyFail();
@@ -568,7 +572,8 @@ public class NewContinueGameDialog : MonoBehaviour
     }
     /// <summary>
     /// With a next favourite available, the next-aircraft revive always goes through an in-app
-    /// purchase; otherwise it sends a core continue and revives the current aircraft.
+    /// purchase; otherwise, with enough cores, it sends a core continue and revives the current
+    /// aircraft.
     /// </summary>
     public void ContinueTurningPoint_R()
     {
@@ -587,6 +592,9 @@ public class NewContinueGameDialog : MonoBehaviour
             return;
         }
 
+        if (Global.PlayerInfo.Core < GetContinueCorePrice())
+            return;
+
         REQ_RELAYGAME relayGame = new REQ_RELAYGAME();
         relayGame.accesstoken = Global.AccountInfo.AccessToken;
         relayGame.Core = GetContinueCorePrice();
@@ -595,7 +603,7 @@ public class NewContinueGameDialog : MonoBehaviour
 
         QUseNetworkHelper.Get.SendGoldContinue_NextPlane(relayGame);
 
-        Global.PlayerInfo.Crystal -= GetContinueCorePrice();
+        Global.PlayerInfo.Core -= GetContinueCorePrice();
         OnRequestContinue(true );
     }
 

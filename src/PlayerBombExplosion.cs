@@ -32,6 +32,7 @@ public class PlayerBombExplosion : MonoBehaviour {
         updateLifeTime = lifeTime;
         updateTickTime = tick;
         transform.position = transform.position + offset;
+        FirstBombDamage();
     }
 
     void FirstBombDamage()

@@ -31,10 +31,10 @@ public class SetLightSource : MonoBehaviour {
             if (PlayerPlane != null)
             {
                 Parent_IsLive = true;
-                // Position is set in world space before parenting, so the offset is kept relative
-                // to the new player.
-                gameObject.transform.position = new Vector3(0, 5, 213);
+                // Position is set relative to the new player after parenting, so the offset is
+                // the same wherever the player is.
                 gameObject.transform.parent = PlayerPlane.transform;
+                gameObject.transform.localPosition = new Vector3(0, 5, 213);
                 
             }
         }

@@ -158,10 +158,10 @@ public class Warning_BuyDaZhaoPanel : MonoBehaviour
 	{
 		AllChild.SetActiveRecursively(false);
 		
-		if (Global.PlayerInfo.GameInfo.BombChance > 0 || Global.PlayerInfo.GameInfo.SlowChance > 0) return;
+		if (Global.PlayerInfo.GameInfo.BombChance > 0 && Global.PlayerInfo.GameInfo.SlowChance > 0) return;
 		AllChild.SetActiveRecursively(true);
 		
-		if (Global.PlayerInfo.GameInfo.BombChance <= 0 || Global.PlayerInfo.GameInfo.SlowChance <= 0)
+		if (Global.PlayerInfo.GameInfo.BombChance <= 0 && Global.PlayerInfo.GameInfo.SlowChance <= 0)
 		{
 			DaZhao.SetActiveRecursively(true);
 			AirBomb.SetActiveRecursively(true);
@@ -176,7 +176,7 @@ public class Warning_BuyDaZhaoPanel : MonoBehaviour
 			
 			AirBomb.transform.localPosition = new Vector3(0, AirBomb.transform.localPosition.y, AirBomb.transform.localPosition.z);
 		}
-		else if (Global.PlayerInfo.GameInfo.BombChance > 0 && Global.PlayerInfo.GameInfo.SlowChance <= 0)
+		else if (Global.PlayerInfo.GameInfo.BombChance <= 0 && Global.PlayerInfo.GameInfo.SlowChance > 0)
 		{
 			DaZhao.SetActiveRecursively(true);
 			AirBomb.SetActiveRecursively(false);

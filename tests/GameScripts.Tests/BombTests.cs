@@ -248,9 +248,11 @@ public class BombTests : SceneTest
     {
         Warning_BuyDaZhaoPanel offer = MakeOffer();
         Game.SetBombChance(1);
+        Game.SetSlowChance(1);
         Game.OnBossAppeared(3);
         Assert.False(offer.AllChild.activeSelf);
         Game.SetBombChance(0);
+        Game.SetSlowChance(0);
         Game.OnBossAppeared(3);
         Assert.True(offer.DaZhao.activeSelf && offer.AirBomb.activeSelf);
         Assert.Equal(-120f, offer.DaZhao.transform.localPosition.x);

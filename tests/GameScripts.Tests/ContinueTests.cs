@@ -244,6 +244,12 @@ public class ContinueTests : SceneTest
         Assert.Equal(2, GameServer.Requests.Count);
 
         GameServer.FailNext("FINISH_WARP", 5);
+        dialog.OnRequestResult();
+        Run(2.6f, 0.1f);
+        Click(box.ButtonOK);
+        Assert.Equal("GAME OVER", result.TitleLabel.text);
+
+        GameServer.FailNext("FINISH_WARP", 5);
         dialog.RequestEasyModeFinish();
         Click(box.ButtonNO);
         Assert.Equal(TopMenuEvent.TopMenuPanelType.Panel_Ranking, Global.LobbyPanelType);
@@ -331,6 +337,52 @@ public class ContinueTests : SceneTest
         Assert.Equal(MAIN_PLANE_TYPE.Saver2, OnlyPlayer().GetComponent<PlayerBehavior>().planeType);
         Assert.Equal("Purchase complete.", box.MessageLabel.text);
         Assert.Contains(GameServer.Requests, r => r.Api == "RELAYGAME_NEXTPLANE");
+        LokiNetSDKController.SharedInstance().SendMessage("OnPurchaseSuccess", "Product_AirHunter_3");
+        Assert.Single(GameServer.Requests, r => r.Api == "RELAYGAME_NEXTPLANE");
+    }
+
+    [Fact]
+    public void FailedNextShipPurchaseLeavesNoHandlerForTheNextRun()
+    {
+        NewContinueGameDialog dialog = MakeReviveDialog(new[] { 1, 2, -1 });
+        dialog.ContinueTurningPoint_R();
+        Engine.Frame();
+        Assert.Equal("Purchase failed.", box.MessageLabel.text);
+        Click(box.ButtonOK);
+        Object.Destroy(dialog.gameObject);
+        NewContinueGameDialog next = MakeReviveDialog(new[] { 1, 2, -1 });
+        next.ContinueTurningPoint_R();
+        LokiNetSDKController.SharedInstance().SendMessage("OnPurchaseSuccess", "Product_AirHunter_3");
+        Assert.Equal(new[] { "continue" }, events);
+        Assert.Single(GameServer.Requests, r => r.Api == "RELAYGAME_NEXTPLANE");
+    }
+
+    [Fact]
+    public void RightReviveWithOneShipPaysInCores()
+    {
+        NewContinueGameDialog dialog = MakeReviveDialog(new[] { -1, -1, -1 });
+        Game.OnPlayerDied();
+        Global.PlayerInfo.Core = 150;
+        Global.PlayerInfo.Crystal = 300;
+        dialog.ContinueTurningPoint_R();
+        Assert.Empty(GameServer.Requests);
+        Global.PlayerInfo.Core = 250;
+        dialog.ContinueTurningPoint_R();
+        Assert.Equal(50, Global.PlayerInfo.Core);
+        Assert.Equal(300, Global.PlayerInfo.Crystal);
+        Assert.Equal(new[] { "continue" }, events);
+    }
+
+    [Fact]
+    public void ReviveFinishFailureGoesToTheLobbyWithoutALoadingView()
+    {
+        NewContinueGameDialog dialog = MakeReviveDialog(new[] { -1, -1, -1 });
+        Object.DestroyImmediate(GameObject.Find("UILoadingView"));
+        GameServer.FailNext("FINISH_WARP", 5);
+        dialog.RequestHellModeFinish();
+        Click(box.ButtonNO);
+        Engine.Frame();
+        Assert.Equal("RenewalLobbyScene", Application.loadedLevelName);
     }
 
     [Fact]

@@ -259,7 +259,7 @@ public class FoundationTests : SceneTest
         player.transform.position = new Vector3(10, 0, 0);
         Engine.Frame();
         Assert.Same(player.transform, light.transform.parent);
-        Assert.Equal(new Vector3(0, 5, 213), light.transform.position);
+        Assert.Equal(new Vector3(0, 5, 213), light.transform.localPosition);
 
         player.tag = "Untagged";
         GameObject next = Make("Player2");

@@ -16,7 +16,7 @@ public class HudTests : SceneTest
 
         bar.fillAmount = 0.3f;
         Engine.Frame(0.1f);
-        Assert.Equal(0.3f, bar.fillAmount, 3);
+        Assert.Equal(1f, bar.fillAmount, 3);
 
         hud.FullPlayerHpShow();
         Assert.Equal(1f, effect.fillAmount);
