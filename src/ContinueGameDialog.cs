@@ -82,7 +82,8 @@ public class ContinueGameDialog : MonoBehaviour
 
 	private void GotoLoginScene()
 	{
-		UILoadingView loadingview = GameObject.Find("UILoadingView").GetComponent<UILoadingView>();
+		GameObject loadingViewObj = GameObject.Find("UILoadingView");
+		UILoadingView loadingview = loadingViewObj != null ? loadingViewObj.GetComponent<UILoadingView>() : null;
 		if(loadingview != null)
 		{
 			loadingview.LoadingPop("LoginScene");
@@ -588,7 +589,8 @@ public class ContinueGameDialog : MonoBehaviour
 		// CheckModeClear always returns false, so this handler never changes scene.
 		if (CheckModeClear())
 		{
-			UILoadingView loadingview = GameObject.Find("UILoadingView").GetComponent<UILoadingView>();
+			GameObject loadingViewObj = GameObject.Find("UILoadingView");
+			UILoadingView loadingview = loadingViewObj != null ? loadingViewObj.GetComponent<UILoadingView>() : null;
 			if(loadingview != null)
 			{
 				loadingview.LoadingPop("RenewalLobbyScene");

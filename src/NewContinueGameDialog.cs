@@ -342,7 +342,8 @@ public class NewContinueGameDialog : MonoBehaviour
         // CheckModeClear always returns false here, so the lobby load below is never reached.
         if (CheckModeClear() == true)
         {
-            UILoadingView uiLoadingView = GameObject.Find("UILoadingView").GetComponent<UILoadingView>();
+            GameObject loadingViewObj = GameObject.Find("UILoadingView");
+            UILoadingView uiLoadingView = loadingViewObj != null ? loadingViewObj.GetComponent<UILoadingView>() : null;
             if (uiLoadingView != null)
             {
                 uiLoadingView.LoadingPop("RenewalLobbyScene");
