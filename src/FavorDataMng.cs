@@ -6,7 +6,6 @@ using UnityEngine;
 /// </summary>
 public class FavorDataMng
 {
-	public const int SlotCount = 3;
 	const string SaveKey = "FavorData";
 
 	int[] m_Slots = null;

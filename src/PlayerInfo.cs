@@ -93,14 +93,6 @@ public class PlayerInfo
 	}
 
 	/// <summary>
-	/// The best run in each ranking (index 1 is story mode).
-	/// </summary>
-	public PlayerBestContinueInfo[] PlayerBestContinueInfoForMode = new PlayerBestContinueInfo[]
-	{
-		new PlayerBestContinueInfo(), new PlayerBestContinueInfo(), new PlayerBestContinueInfo(),
-	};
-
-	/// <summary>
 	/// The story stage chosen to play, and the furthest one passed.
 	/// </summary>
 	public int nCurrentSelectStoryStageID;
