@@ -24,16 +24,14 @@ public class BombInfo
 
     public bool IsMaxLevel {
         get {
-            var UpgradeData = Detail;
             // A NextUpgrade of 0 marks the top level; no further upgrade entry exists.
-            return UpgradeData.NextUpgrade == 0;
+            return Detail.NextUpgrade == 0;
         }
     }
 
     public bool IsUpgradeParts {
         get {
-            var UpgradeData = Detail;
-            return UpgradeData.PartsLevel != 1;
+            return Detail.PartsLevel != 1;
         }
     }
 }

@@ -51,15 +51,15 @@ public class FriendData
             this.szName = value;
         }
     }
-    public string shotName_330(UILabel label)
+    public string shortName_330(UILabel label)
     {
         return null;
     }
-    public string shotName_380(UILabel label)
+    public string shortName_380(UILabel label)
     {
         return null;
     }
-    public string shotName_220(UILabel label)
+    public string shortName_220(UILabel label)
     {
         return null;
     }
@@ -87,9 +87,7 @@ public class FriendData
     {
         get
         {
-            DateTime dayNow = this.resGroupInviteTime;
-            dayNow = dayNow.AddSeconds(this._groupInvitePaneltyTime_Second);
-            return dayNow;
+            return this.resGroupInviteTime.AddSeconds(this._groupInvitePaneltyTime_Second);
         }
     }
 
@@ -100,8 +98,7 @@ public class FriendData
     {
         get
         {
-            ScoreData data = new ScoreData();
-            return data;
+            return new ScoreData();
         }
     }
 

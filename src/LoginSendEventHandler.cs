@@ -54,8 +54,7 @@ public class LoginSendEventHandler : MonoBehaviour
 			UILabel infoLabel = pChild.GetComponent<UILabel>();
 			if( infoLabel != null )
 			{
-				string szTemp = LocalUserID.Get.m_szUserID;
-				infoLabel.text = szTemp;
+				infoLabel.text = LocalUserID.Get.m_szUserID;
 			}
 		}
 	}

@@ -12,7 +12,7 @@ public class PartsAbilityInfo
 		Id          = partsID;
 		Quantity	= 1;
 		// Marks ids with no data entry so callers can skip them.
-		Unsupported = (QGameDataMgr.Get.FindPartsAbilityItem(partsID) == null) ? true : false;
+		Unsupported = QGameDataMgr.Get.FindPartsAbilityItem(partsID) == null;
 	}
 
 	public int Id

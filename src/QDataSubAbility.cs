@@ -58,8 +58,8 @@ public class QDataSubAbility
 		}
 		// Only exactly 1 is true here, while the plane record treats any positive value as true;
 		// the same value 2 would read differently in the two tables.
-		d.IsLock = dataTable.GetDataByInt(arrayData, "IsLock") == 1 ? true : false;
-		d.IsBase = dataTable.GetDataByInt(arrayData, "IsBase") == 1 ? true : false;
+		d.IsLock = dataTable.GetDataByInt(arrayData, "IsLock") == 1;
+		d.IsBase = dataTable.GetDataByInt(arrayData, "IsBase") == 1;
 		d.Step = (CLASS_UPGRADE_STEP) dataTable.GetDataByInt(arrayData, "Step");
 		d.StepUPType = (STEPUP_TYPE) System.Enum.Parse(typeof(STEPUP_TYPE), dataTable.GetDataByString(arrayData, "StepUpType"));
 		d.StepUpSub = dataTable.GetDataByInt(arrayData, "StepUpSub");
