@@ -22,7 +22,7 @@ public class BoastMessageHandler : MonoBehaviour {
 	{
 	}
 	
-	#region pulic mehtod
+	#region public method
 
 	public void BoastMessagePop(string mfriendname)
 	{	

@@ -54,11 +54,11 @@ public class GuestLoginEventHandler : MonoBehaviour
         
         // Uses the loading popup when present, otherwise a direct scene load.
         GameObject loadingViewObj = GameObject.Find("UILoadingView");
-        UILoadingView UILoadingView = loadingViewObj != null ? loadingViewObj.GetComponent<UILoadingView>() : null;
+        UILoadingView loadingView = loadingViewObj != null ? loadingViewObj.GetComponent<UILoadingView>() : null;
         
-        if (UILoadingView != null)
+        if (loadingView != null)
         {
-            UILoadingView.LoadingPop("MainGameScene");
+            loadingView.LoadingPop("MainGameScene");
         }
 
         else

@@ -36,8 +36,8 @@ public class Plane3DAnim : MonoBehaviour {
     public void ApplyDelta(float delta)
     {
         // Speed is in degrees per second, so the spin rate is independent of frame rate.
-        float DeltaDgreen= delta * speed;
-        transform.Rotate(new Vector3(0, 1, 0), DeltaDgreen);
+        float deltaDegree = delta * speed;
+        transform.Rotate(Vector3.up, deltaDegree);
     }
 
     void Reset()
@@ -53,7 +53,7 @@ public class Plane3DAnim : MonoBehaviour {
 		Duration=yAngle/180.0f*Duration;
 		if(transform.rotation !=Quaternion.identity) 
 		{
-			iTween.RotateTo(this.gameObject,new Vector3(0,0,0),Duration);
+			iTween.RotateTo(this.gameObject,Vector3.zero,Duration);
 		}
 					
     }

@@ -46,9 +46,9 @@ public class SetLightSource : MonoBehaviour {
     {
         if(PlayerPlane != null)
         {
-            Vector3 txVector3 = PlayerPlane.transform.position;
-            txVector3.y = m_vPosY.y;
-            gameObject.transform.position = txVector3;
+            Vector3 position = PlayerPlane.transform.position;
+            position.y = m_vPosY.y;
+            gameObject.transform.position = position;
         }
     }
 }

@@ -13,10 +13,10 @@ public class UITextBehavior : MonoBehaviour
 		QDataUIText text = Global.GameDataMgr.FindUIText((eUIText)uiTextID);
 		if( text != null )
 		{
-			UILabel lable = gameObject.GetComponent<UILabel>();
-			if( lable != null )
+			UILabel label = gameObject.GetComponent<UILabel>();
+			if( label != null )
 			{
-				lable.text = text.Context;
+				label.text = text.Context;
 			}
 		}
 	}
