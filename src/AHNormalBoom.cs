@@ -60,8 +60,7 @@ public class AHNormalBoom : MonoBehaviour {
 		}
        // Stock is re-read every frame, so changes from purchases or other scripts show without an
        // explicit refresh.
-       int HasCount_num = Global.PlayerInfo.GameInfo.SlowChance;
-       HasCount.text = HasCount_num.ToString();
+       HasCount.text = Global.PlayerInfo.GameInfo.SlowChance.ToString();
 	}
 
 
@@ -113,7 +112,7 @@ public class AHNormalBoom : MonoBehaviour {
         m_bLockNormalBoomClick = false;
         // Only the fast-bomb product grants stock; any other product ID just closes the waiting
         // state.
-        if (featureID.Equals((LokiNet.ProductsEnum.AirHunter_FastBomb).ToString()))
+        if (featureID.Equals(LokiNet.ProductsEnum.AirHunter_FastBomb.ToString()))
         {
             int Num = Global.PlayerInfo.GameInfo.GetSlowChance();
             // A purchase adds two bombs; this path fires one without spending stock, so the buyer
@@ -197,7 +196,7 @@ public class AHNormalBoom : MonoBehaviour {
           
         // Pauses gameplay for the payment; both purchase handlers set it back to 1.
         Time.timeScale = 0;
-        LokiNet.PurchaseProduct((LokiNet.ProductsEnum.AirHunter_FastBomb).ToString());
+        LokiNet.PurchaseProduct(LokiNet.ProductsEnum.AirHunter_FastBomb.ToString());
         Debug.LogError("__DirectUse_OnClick_DaZhaob AirHunter_FastBomb____");
    
     }

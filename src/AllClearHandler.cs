@@ -86,23 +86,17 @@ public class AllClearHandler : MonoBehaviour {
 
 	string GetUItextForIndex( eUIText index )
 	{
-		string szString = string.Empty;
-		
-		return szString;
+		return string.Empty;
 	}
 	
 	string GetAllClearStageString()
 	{
-		string szStageText = string.Empty;
-		
-		return szStageText;
+		return string.Empty;
 	}
 	
 	string GetNextStageString()
 	{
-		string szNextText = string.Empty;
-		
-		return szNextText;
+		return string.Empty;
 	}
 	
 	void SetAllClearInfo()
@@ -205,14 +199,14 @@ public class AllClearHandler : MonoBehaviour {
 
     private void ShowGetPartsList()
     {
-        GameObject _ResultPanel = Global.UtilFunction.GetChild_AtMainGame("IngameResultPanel");
+        GameObject resultPanelObj = Global.UtilFunction.GetChild_AtMainGame("IngameResultPanel");
 
-        if (_ResultPanel != null)
+        if (resultPanelObj != null)
         {
-            ResultPanelHandler ResultPanel = _ResultPanel.GetComponent<ResultPanelHandler>();
-            if (ResultPanel != null)
+            ResultPanelHandler resultPanel = resultPanelObj.GetComponent<ResultPanelHandler>();
+            if (resultPanel != null)
             {
-                ResultPanel.GetPartsPanelPop();
+                resultPanel.GetPartsPanelPop();
             }
         }
 

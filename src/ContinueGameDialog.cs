@@ -137,7 +137,7 @@ public class ContinueGameDialog : MonoBehaviour
 			dialogInfoMsg.text = QGameDataMgr.Get.FindUIText(eUIText.MSG_TagSelectText2).Context;
 			ContinueCountLabel.text = m_iGoldCount.ToString();
 			
-			if(SetupDataInfo.Get.ModeLevel == 2)
+			if(SetupDataInfo.Get.ModeLevel == (int)MODE_LEVEL_TYPE.HELL)
 			{
 				dialogPlaneInfo.gameObject.SetActiveRecursively(true);
 				dialogPlaneInfo.text = QGameDataMgr.Get.FindUIText(eUIText.MSG_TagSelectText3).Context;
@@ -196,7 +196,7 @@ public class ContinueGameDialog : MonoBehaviour
 			dialogTitle.text	= Global.GameDataMgr.FindUIText(eUIText.MSG_TagTitleText).Context;
 			dialogTagInfo.text	= Global.GameDataMgr.FindUIText(eUIText.MSG_TagCountText).Context;
 			ContinueCountLabel.text = Global.PlayerInfo.GameInfo.ContinueChance.ToString();
-			if(SetupDataInfo.Get.ModeLevel == 2)
+			if(SetupDataInfo.Get.ModeLevel == (int)MODE_LEVEL_TYPE.HELL)
 			{
 				dialogPlaneInfo.text = QGameDataMgr.Get.FindUIText(eUIText.MSG_TagSelectText3).Context;
 			}
@@ -247,9 +247,8 @@ public class ContinueGameDialog : MonoBehaviour
 	
 	private int GetContinuePrice()
 	{
-	// The price is always 0, so the Core checks always pass when Core is not negative.
-	float fPrice = 0;
-		return (int)fPrice;
+		// The price is always 0, so the Core checks always pass when Core is not negative.
+		return 0;
 	}
 	
 	public void CloseDialog()
@@ -321,8 +320,8 @@ public class ContinueGameDialog : MonoBehaviour
 		// it are used without null checks.
 		MAIN_PLANE_TYPE planeType = nowPlane.GetComponent<ContinueGridPlaneItem>().planeType;
 		
-		QDataPlaneAbility planeadata =  QGameDataMgr.Get.FindPlaneAbilityData(planeType);
-		MainShipInfo ship = Global.PlayerInfo.Inventory.FindMainShipByDataId(planeadata.PlaneID);
+		QDataPlaneAbility planeData =  QGameDataMgr.Get.FindPlaneAbilityData(planeType);
+		MainShipInfo ship = Global.PlayerInfo.Inventory.FindMainShipByDataId(planeData.PlaneID);
 		if( ship.IsLocked)
 		{
 			return;
@@ -474,7 +473,7 @@ public class ContinueGameDialog : MonoBehaviour
 		m_bModeFinish = true;
 
 		WaitNetworkMgr.Get.Show("REQ_FINISH", false);
-		NetPlayManager.Get.RequestFinishWarp(req_finish, OnResFinshModeSuccess, OnResFinishFailed);
+		NetPlayManager.Get.RequestFinishWarp(req_finish, OnResFinishModeSuccess, OnResFinishFailed);
 	}
 	
 	public void RequestEasyModeFinish()
@@ -483,7 +482,7 @@ public class ContinueGameDialog : MonoBehaviour
 		m_bModeFinish = true;
 
 		WaitNetworkMgr.Get.Show("REQ_FINISH", false);
-		NetPlayManager.Get.RequestFinishWarp(req_finish, OnResFinshModeSuccess, OnResFinishFailed);
+		NetPlayManager.Get.RequestFinishWarp(req_finish, OnResFinishModeSuccess, OnResFinishFailed);
 	}
 	
 	private void RequestFinish()
@@ -492,7 +491,7 @@ public class ContinueGameDialog : MonoBehaviour
 		m_bModeFinish = false;
 
 		WaitNetworkMgr.Get.Show("REQ_FINISH", false);
-		NetPlayManager.Get.RequestFinishWarp(req_finish, OnResFinshSuccess, OnResFinishFailed);
+		NetPlayManager.Get.RequestFinishWarp(req_finish, OnResFinishSuccess, OnResFinishFailed);
 	}
 
 	void res_error_serverfixing(bool b)
@@ -564,7 +563,7 @@ public class ContinueGameDialog : MonoBehaviour
 	}
 	
 	
-	private void OnResFinshModeSuccess(RES_FINISHWARP res_finish)
+	private void OnResFinishModeSuccess(RES_FINISHWARP res_finish)
 	{
 		Global.PlayerInfo.IsHellStageClear = false;
 
@@ -602,7 +601,7 @@ public class ContinueGameDialog : MonoBehaviour
 		}
 	}
 	
-	private void OnResFinshSuccess(RES_FINISHWARP res_finish)
+	private void OnResFinishSuccess(RES_FINISHWARP res_finish)
 	{
 		Global.PlayerInfo.IsHellStageClear = false;
 		

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 public class ExitGiftPanel : MonoBehaviour {
 	private bool m_bBuyDaZhaoActionPressed = false;
@@ -15,10 +14,10 @@ public class ExitGiftPanel : MonoBehaviour {
 	{
 		WaitNetworkMgr.Get.Hide("Payment");
 		m_bBuyDaZhaoActionPressed =  false;
-		LokiNetSDKController.PurchaseSuccessEvent -= new Action<string>(OnSkyNetPurchaseDaZhao);
-		LokiNetSDKController.PurchaseFailedEvent -= new Action<string>(OnSkyNetPurchaseFailed);
+		LokiNetSDKController.PurchaseSuccessEvent -= OnSkyNetPurchaseDaZhao;
+		LokiNetSDKController.PurchaseFailedEvent -= OnSkyNetPurchaseFailed;
 		
-		if (featureID.Equals((LokiNet.ProductsEnum.AirHunter_Charge68).ToString()))
+		if (featureID.Equals(LokiNet.ProductsEnum.AirHunter_Charge68.ToString()))
 		{
 			GetItem(item);
 			this.gameObject.SetActiveRecursively(false);
@@ -37,8 +36,8 @@ public class ExitGiftPanel : MonoBehaviour {
 			return;
 		}
 		
-		LokiNetSDKController.PurchaseSuccessEvent += new Action<string>(OnSkyNetPurchaseDaZhao);
-		LokiNetSDKController.PurchaseFailedEvent += new Action<string>(OnSkyNetPurchaseFailed);
+		LokiNetSDKController.PurchaseSuccessEvent += OnSkyNetPurchaseDaZhao;
+		LokiNetSDKController.PurchaseFailedEvent += OnSkyNetPurchaseFailed;
 		m_bBuyDaZhaoActionPressed =true;	
 		LokiNet.PurchaseProduct(LokiNet.ProductsEnum.AirHunter_Charge68.ToString());
 		Debug.LogError("__DirectUse_OnClick_DaZhaob AirHunter_FastBomb____");
@@ -59,8 +58,8 @@ public class ExitGiftPanel : MonoBehaviour {
 	public void OnSkyNetPurchaseFailed(string sItemID)
 	{
 		m_bBuyDaZhaoActionPressed =  false;
-		LokiNetSDKController.PurchaseSuccessEvent -= new Action<string>(OnSkyNetPurchaseDaZhao);
-		LokiNetSDKController.PurchaseFailedEvent -= new Action<string>(OnSkyNetPurchaseFailed);
+		LokiNetSDKController.PurchaseSuccessEvent -= OnSkyNetPurchaseDaZhao;
+		LokiNetSDKController.PurchaseFailedEvent -= OnSkyNetPurchaseFailed;
 		
 		QUseNetworkHelper.Get.ShowBuyFail();
 	}

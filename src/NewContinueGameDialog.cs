@@ -93,7 +93,7 @@ public class NewContinueGameDialog : MonoBehaviour
         targetPanel.enabled = true;
 
         //---------
-        AH_ChoicePlane_L.Set_PlanePrice(GetContinueDimondPrice());
+        AH_ChoicePlane_L.Set_PlanePrice(GetContinueDiamondPrice());
         AH_ChoicePlane_L.Set_ShipSprByCurrMainPlane();
         
         AH_ChoicePlane_R.Set_PlanePrice(GetContinueCorePrice());
@@ -229,7 +229,6 @@ public class NewContinueGameDialog : MonoBehaviour
         fakeRes.CorePct = 0;
         fakeRes.ScorePct = 0;
 
-        const int RANKING_TYPE_STORY = 1;
         // Boss and enemy ids come from this run's request.
         fakeRes.BossID = req.boss_id;
         fakeRes.EnemyID = req.enemy_id;
@@ -243,7 +242,7 @@ public class NewContinueGameDialog : MonoBehaviour
         fakeRes.CompleteEvent = null;
         fakeRes.ConditionList = null;
 		fakeRes.HellModeLevel = 0;
-        OnResFinshSuccess(fakeRes);
+        OnResFinishSuccess(fakeRes);
     }
 
     /// <summary>
@@ -315,10 +314,10 @@ public class NewContinueGameDialog : MonoBehaviour
         fakeRes.CompleteEvent = null;
         fakeRes.ConditionList = null;
         fakeRes.HellModeLevel = 0;
-        OnResFinshSuccess(fakeRes);
+        OnResFinishSuccess(fakeRes);
 	}
 
-    void OnResFinshModeSuccess(RES_FINISHWARP res_finish)
+    void OnResFinishModeSuccess(RES_FINISHWARP res_finish)
     {
         Global.PlayerInfo.IsHellStageClear = false;
 
@@ -354,7 +353,7 @@ public class NewContinueGameDialog : MonoBehaviour
             }
         }
     }
-    void OnResFinshSuccess(RES_FINISHWARP res_finish)
+    void OnResFinishSuccess(RES_FINISHWARP res_finish)
     {
         Global.PlayerInfo.IsHellStageClear = false;
 
@@ -471,13 +470,13 @@ public class NewContinueGameDialog : MonoBehaviour
     {
         REQ_FINISH_V31 req = Global.PlayerInfo.GameInfo.MakeFinishWarpRequest();
         WaitNetworkMgr.Get.Show("REQ_FINISH", false);
-        NetPlayManager.Get.RequestFinishWarp(req, OnResFinshModeSuccess, OnResFinishFailed);
+        NetPlayManager.Get.RequestFinishWarp(req, OnResFinishModeSuccess, OnResFinishFailed);
     }
     public void RequestEasyModeFinish()
     {
         REQ_FINISH_V31 req = Global.PlayerInfo.GameInfo.MakeFinishWarpRequest();
         WaitNetworkMgr.Get.Show("REQ_FINISH", false);
-        NetPlayManager.Get.RequestFinishWarp(req, OnResFinshModeSuccess, OnResFinishFailed);
+        NetPlayManager.Get.RequestFinishWarp(req, OnResFinishModeSuccess, OnResFinishFailed);
     }
     public void OnSkyNetPurchase_LReliveSuccess(string featureID)
     {
@@ -491,16 +490,16 @@ public class NewContinueGameDialog : MonoBehaviour
 
         	OnRequestContinue(true);
 
-        	REQ_RELAYGAME relayGamed	= new REQ_RELAYGAME();
-            relayGamed.accesstoken = Global.AccountInfo.AccessToken;
-            relayGamed.crystal = GetContinueDimondPrice();
-            relayGamed.userid = Global.PlayerInfo.UserID;
-            relayGamed.mode = 2;
+        	REQ_RELAYGAME relayGame	= new REQ_RELAYGAME();
+            relayGame.accesstoken = Global.AccountInfo.AccessToken;
+            relayGame.crystal = GetContinueDiamondPrice();
+            relayGame.userid = Global.PlayerInfo.UserID;
+            relayGame.mode = 2;
 
 			GameObject player = GameObject.FindGameObjectWithTag("Player");
 			BuffInfo.AddBuff(player, BuffInfo.Buff_Type.Magnetic);
 
-            QUseNetworkHelper.Get.SendGoldContinue_YuanJi(relayGamed);
+            QUseNetworkHelper.Get.SendGoldContinue_YuanJi(relayGame);
         }
     }
     public void OnSkyNetPurchase_NextReliveSuccess(string featureID)
@@ -516,13 +515,13 @@ public class NewContinueGameDialog : MonoBehaviour
 
 			QUseNetworkHelper.Get.ShowBuyOK();
 
-			REQ_RELAYGAME relayGamed	= new REQ_RELAYGAME();
-			relayGamed.accesstoken		= Global.AccountInfo.AccessToken;
-			relayGamed.Core				= GetContinueCorePrice();
-			relayGamed.userid			= Global.PlayerInfo.UserID;
-			relayGamed.mode				= 1;
+			REQ_RELAYGAME relayGame	= new REQ_RELAYGAME();
+			relayGame.accesstoken		= Global.AccountInfo.AccessToken;
+			relayGame.Core				= GetContinueCorePrice();
+			relayGame.userid			= Global.PlayerInfo.UserID;
+			relayGame.mode				= 1;
 
-			QUseNetworkHelper.Get.SendGoldContinue_NextPlane(relayGamed);
+			QUseNetworkHelper.Get.SendGoldContinue_NextPlane(relayGame);
 		}
     }
 	public void OnSkyNetPurchaseFailed(string sItemID)
@@ -540,7 +539,7 @@ public class NewContinueGameDialog : MonoBehaviour
     /// </summary>
     public void ContinueTurningPoint_L()
     {
-        if (Global.PlayerInfo.Crystal < GetContinueDimondPrice())
+        if (Global.PlayerInfo.Crystal < GetContinueDiamondPrice())
         {
             // Removing before adding keeps a handler from being subscribed twice across repeated
             // taps.
@@ -559,13 +558,13 @@ public class NewContinueGameDialog : MonoBehaviour
 
         // Crystals are deducted locally before the server is told, using the same price sent in
         // the request.
-        Global.PlayerInfo.Crystal -= GetContinueDimondPrice();
+        Global.PlayerInfo.Crystal -= GetContinueDiamondPrice();
 
         OnRequestContinue(true);
 		
         REQ_RELAYGAME relayGame	= new REQ_RELAYGAME();
         relayGame.accesstoken = Global.AccountInfo.AccessToken;
-        relayGame.crystal = GetContinueDimondPrice();
+        relayGame.crystal = GetContinueDiamondPrice();
         relayGame.userid = Global.PlayerInfo.UserID;
         relayGame.mode = 2;
 
@@ -619,7 +618,7 @@ public class NewContinueGameDialog : MonoBehaviour
 	/// <summary>
 	/// Both prices are fixed at 200.
 	/// </summary>
-	int GetContinueDimondPrice()
+	int GetContinueDiamondPrice()
 	{
 		return 200;
     }
