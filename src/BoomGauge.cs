@@ -11,7 +11,7 @@ public class BoomGauge : MonoBehaviour
 	PlayerBombInfo boomTimer = null;
 
 	Transform boomGauge = null;
-	Transform filedGauge = null;
+	Transform filledGauge = null;
 	UISprite spriteGauge = null;
 	public GameObject targetButton = null;
 	
@@ -19,7 +19,7 @@ public class BoomGauge : MonoBehaviour
 	void Start () 
 	{
 		boomGauge = gameObject.transform.FindChild("BombGauge");
-		filedGauge = gameObject.transform.FindChild("FilledGauge");
+		filledGauge = gameObject.transform.FindChild("FilledGauge");
 		
 		if( null != boomGauge )
 		{
@@ -82,9 +82,9 @@ public class BoomGauge : MonoBehaviour
 			}
 		}
 		
-		if( null != filedGauge )
+		if( null != filledGauge )
 		{
-			filedGauge.gameObject.SetActiveRecursively( false );
+			filledGauge.gameObject.SetActiveRecursively( false );
 		}
 	}
 	
@@ -94,9 +94,9 @@ public class BoomGauge : MonoBehaviour
 
 	void FullGauge( )
 	{
-		if( null != filedGauge )
+		if( null != filledGauge )
 		{
-			filedGauge.gameObject.SetActiveRecursively( true );
+			filledGauge.gameObject.SetActiveRecursively( true );
 		}
 
 		if( null != boomGauge )

@@ -21,10 +21,10 @@ public class FightTutCtrl : MonoBehaviour
         for (int i = 0; i < m_UpgradeTutNodes.Length; i++) {
             if (m_UpgradeTutNodes[i].m_eUpgradeNodeType == eUpgradeNodeType.eUpgradeNodeType_WAIT_UI) {
                 // 사용자 입력 대기 노드 셋팅 
-                UpgradeTutNodeWaitUI tntNode = (UpgradeTutNodeWaitUI)m_UpgradeTutNodes[i];
-                tntNode.m_WaitUIClickObj.SetActive(false);
+                UpgradeTutNodeWaitUI tutNode = (UpgradeTutNodeWaitUI)m_UpgradeTutNodes[i];
+                tutNode.m_WaitUIClickObj.SetActive(false);
                 
-                UIButtonMessage lButtonMessage = tntNode.m_WaitUIClickObj.gameObject.AddComponent<UIButtonMessage>();
+                UIButtonMessage lButtonMessage = tutNode.m_WaitUIClickObj.gameObject.AddComponent<UIButtonMessage>();
                 lButtonMessage.target = gameObject;
                 lButtonMessage.functionName = "UIClick";
             }
@@ -59,21 +59,21 @@ public class FightTutCtrl : MonoBehaviour
         m_pTutGirlBGNode.SetActive(true);
         m_pTutGirlAndMsgNodeRoot.SetActive(true);
 
-        UpgradeTutNodeMSG tntNode = (UpgradeTutNodeMSG)m_UpgradeTutNodes[0];
-        m_TypewriterEffect.text = tntNode.m_TutWord;
+        UpgradeTutNodeMSG tutNode = (UpgradeTutNodeMSG)m_UpgradeTutNodes[0];
+        m_TypewriterEffect.text = tutNode.m_TutWord;
   
         // 사용자 입력창 
-        UpgradeTutNodeWaitUI NextTntNode = (UpgradeTutNodeWaitUI)m_UpgradeTutNodes[1];
-        NextTntNode.m_WaitUIClickObj.SetActive(true);
+        UpgradeTutNodeWaitUI nextTutNode = (UpgradeTutNodeWaitUI)m_UpgradeTutNodes[1];
+        nextTutNode.m_WaitUIClickObj.SetActive(true);
         // 클릭오기 활성화 
-        m_pClickOnObj.transform.parent = NextTntNode.m_WaitUIClickObj.transform;
+        m_pClickOnObj.transform.parent = nextTutNode.m_WaitUIClickObj.transform;
 
         // Pos Local 초기화.
-        Vector3 Backjpos = m_pClickOnObj.transform.localPosition;
-        Backjpos.x = 0;
-        Backjpos.y = 0;
-        Backjpos.z = -1.0f;
-        m_pClickOnObj.transform.localPosition = Backjpos;
+        Vector3 clickPos = m_pClickOnObj.transform.localPosition;
+        clickPos.x = 0;
+        clickPos.y = 0;
+        clickPos.z = -1.0f;
+        m_pClickOnObj.transform.localPosition = clickPos;
         m_pClickOnObj.SetActive(true);
 
     }
@@ -85,8 +85,8 @@ public class FightTutCtrl : MonoBehaviour
             if (m_UpgradeTutNodes[i].m_eUpgradeNodeType == eUpgradeNodeType.eUpgradeNodeType_WAIT_UI)
             {
                 // 사용자 입력 대기 노드 셋팅 
-                UpgradeTutNodeWaitUI tntNode = (UpgradeTutNodeWaitUI)m_UpgradeTutNodes[i];
-                tntNode.m_WaitUIClickObj.SetActive(false);
+                UpgradeTutNodeWaitUI tutNode = (UpgradeTutNodeWaitUI)m_UpgradeTutNodes[i];
+                tutNode.m_WaitUIClickObj.SetActive(false);
             }
         }
 
@@ -102,7 +102,7 @@ public class FightTutCtrl : MonoBehaviour
         
         Time.timeScale = 1.0f;
 
-        if ((int)eFightTutorialType.LV1_TUTORIAL_AIREND >= (int)m_TutorialType)
+        if (eFightTutorialType.LV1_TUTORIAL_AIREND >= m_TutorialType)
         {
             Global.PlayerInfo.FightGuideStep++;
             if(Global.PlayerInfo.GameInfo.OnFightTutorialActive != null)

@@ -14,7 +14,7 @@ public class HUD_PlayerHp : MonoBehaviour {
     DamageInfo cs_DamageInfo;
 	
 	void Start () {
-        FindOB();
+        FindPlayer();
         _fg_UIFilledSprite = _fg.GetComponent<UIFilledSprite>();
         _Effect_Fg_UIFilledSprite = _Effect_Fg.GetComponent<UIFilledSprite>();
 	}
@@ -23,7 +23,7 @@ public class HUD_PlayerHp : MonoBehaviour {
 	void Update () {
         if (cs_DamageInfo == null)
         {
-            FindOB();
+            FindPlayer();
         }
         else
         {
@@ -53,7 +53,7 @@ public class HUD_PlayerHp : MonoBehaviour {
     {
         if (cs_DamageInfo == null)
         {
-            FindOB();
+            FindPlayer();
         }
         else
         {
@@ -72,7 +72,7 @@ public class HUD_PlayerHp : MonoBehaviour {
     {
         if (cs_DamageInfo == null)
         {
-            FindOB();
+            FindPlayer();
         }
         else
         {
@@ -89,7 +89,7 @@ public class HUD_PlayerHp : MonoBehaviour {
     /// Retries the tag lookup only while no player is cached; once found, values are copied
     /// straight away.
     /// </summary>
-    void FindOB()
+    void FindPlayer()
     {
         if (playerPlane == null)
         {

@@ -13,13 +13,13 @@ public class ShowContinueDialog : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		foreach (MainShipInfo MainShipInfo in Global.PlayerInfo.Inventory.MainShipList)
+		foreach (MainShipInfo ship in Global.PlayerInfo.Inventory.MainShipList)
 		{
-			if (MainShipInfo.IsLocked)
+			if (ship.IsLocked)
 			{
 				continue;
 			}
-			else if (Global.PlayerInfo.GameInfo.UsedMainShip.Contains(MainShipInfo.Detail.PlaneType))
+			else if (Global.PlayerInfo.GameInfo.UsedMainShip.Contains(ship.Detail.PlaneType))
 			{
 				continue;
 			}
