@@ -128,10 +128,10 @@ public class storyintroctrl : MonoBehaviour {
 
 			var objCube1 = m_StoryObjNode[i].transform.Find("Cube_1");
 
-            var objinents = objCube1.gameObject;
-            if (null != objinents)
+            var cubeObject = objCube1.gameObject;
+            if (null != cubeObject)
             {
-                m_followCtrl[i] = objinents.GetComponent<follow>();
+                m_followCtrl[i] = cubeObject.GetComponent<follow>();
             }
 
             // Copies each stage's enemy power into the player data, indexed the same 0-based way.
@@ -140,11 +140,11 @@ public class storyintroctrl : MonoBehaviour {
 
         for (int i = 0; i < 31; i++)
         {
-            var PosA = m_StoryObjNode[i].transform.localPosition;
+            var vNodePos = m_StoryObjNode[i].transform.localPosition;
 
             // Stores the negated node height, which is the panel offset that would bring that node
             // into view.
-            m_fRelativePosY[i] = -PosA.y;
+            m_fRelativePosY[i] = -vNodePos.y;
         }
 
         m_fDragPanelOldPosY = 0.0f;
@@ -171,16 +171,16 @@ public class storyintroctrl : MonoBehaviour {
 			nTabIdx = 0;
 		}
 
-         var vAnChorColliderPos = m_StoryObjNode[nTabIdx].transform.localPosition;
+         var vAnchorColliderPos = m_StoryObjNode[nTabIdx].transform.localPosition;
          var vLastTargetPos = m_fDragPanelOldPosY;
-        var fRelativePos = new Vector3(0, m_fDragPanelOldPosY, 0);
-        m_pUIDraggablePanel.MoveRelative(fRelativePos);
-        fRelativePos.y = -vAnChorColliderPos.y;
+        var vRelativePos = new Vector3(0, m_fDragPanelOldPosY, 0);
+        m_pUIDraggablePanel.MoveRelative(vRelativePos);
+        vRelativePos.y = -vAnchorColliderPos.y;
 
-        m_pUIDraggablePanel.MoveRelative(fRelativePos);
+        m_pUIDraggablePanel.MoveRelative(vRelativePos);
 
         // Stored as the positive node height for use as the reference on the next scroll.
-        m_fDragPanelOldPosY = -fRelativePos.y;
+        m_fDragPanelOldPosY = -vRelativePos.y;
 
         m_SyncBG.MoveStarsRelative(-(vLastTargetPos - m_fDragPanelOldPosY));
 	}
@@ -193,8 +193,8 @@ public class storyintroctrl : MonoBehaviour {
 	{
         int nTabIdx = Mathf.Max(m_CurrentStoryStageMax - 1, 0);
 		
-		Vector3 temp = m_StoryObjNode[nTabIdx].transform.localPosition;
-		Vector3  rel = new Vector3(0, -temp.y, 0f);
+		Vector3 vNodePos = m_StoryObjNode[nTabIdx].transform.localPosition;
+		Vector3  rel = new Vector3(0, -vNodePos.y, 0f);
 		m_pUIDraggablePanel.MoveRelative(rel);
 	}
 	
@@ -1350,16 +1350,16 @@ public class storyintroctrl : MonoBehaviour {
 
                         // If no bomb item is in storage, a default one is granted before the
                         // battle. The slow-time item below follows the same rule.
-                        var headshipcell = Global.PlayerInfo.Inventory.FindStoreItemDataQuality(STORE_RETURN_TYPE.StorageItem, STOREITEM_VALUETYPE.BombOn);
+                        var bombItemCount = Global.PlayerInfo.Inventory.FindStoreItemDataQuality(STORE_RETURN_TYPE.StorageItem, STOREITEM_VALUETYPE.BombOn);
 
-                        if (headshipcell <= 0)
+                        if (bombItemCount <= 0)
                         {
                             Global.PlayerInfo.InitBom();
                         }
 
-                        var cellitem = Global.PlayerInfo.Inventory.FindStoreItemDataQuality(STORE_RETURN_TYPE.StorageItem, STOREITEM_VALUETYPE.SlowTime);
+                        var slowTimeItemCount = Global.PlayerInfo.Inventory.FindStoreItemDataQuality(STORE_RETURN_TYPE.StorageItem, STOREITEM_VALUETYPE.SlowTime);
 
-	                if (cellitem <= 0)
+	                if (slowTimeItemCount <= 0)
 	                {
 		                Global.PlayerInfo.InitAirBom();
 	                }
@@ -1367,42 +1367,40 @@ public class storyintroctrl : MonoBehaviour {
                         // The damage ratio compares the fleet's attack with this stage's enemy
                         // power and starts each battle at 1.0. It only drops below 1.0 once the
                         // gap passes a threshold, and a lower value gives a larger reduction.
-                        var nCurCCGCSum = m_StoryCGInfoNode[m_CurrentStoryStage - 1].m_EnemyBattleVol;
+                        var enemyBattleVol = m_StoryCGInfoNode[m_CurrentStoryStage - 1].m_EnemyBattleVol;
                         
-                        float iCapability = Global.PlayerInfo.GetCurrentShipsATK();
+                        float fCapability = Global.PlayerInfo.GetCurrentShipsATK();
 
                         Global.PlayerInfo.fHurtRatio = 1.0f;
 
-                        var fLenA = Mathf.Abs(iCapability - nCurCCGCSum);
+                        var fGap = Mathf.Abs(fCapability - enemyBattleVol);
 
                         // Weaker fleet: for each full 100 of shortfall the ratio drops by 0.05,
                         // with a floor of 0.2. For example, ATK 800 against 1000 gives a gap of
                         // 200 and a ratio of 1 - 2*0.05 = 0.9. A shortfall of 1600 or more reaches
                         // the 0.2 floor. A shortfall under 100 leaves the ratio at 1.0.
-                        if (iCapability < nCurCCGCSum)
+                        if (fCapability < enemyBattleVol)
                         {
-                            // The skip trapper is switched on and back off in the same call, so it
-                            // ends up disabled for the no-story path.
-                            if (fLenA >= 100.0f)
+                            if (fGap >= 100.0f)
                             {
-                                var fLen1 = 1.0f - (fLenA / 100) * 0.05f;
-                                if (fLen1 < 0.2f)
+                                var fRatio = 1.0f - (fGap / 100) * 0.05f;
+                                if (fRatio < 0.2f)
                                 {
-                                    fLen1 = 0.2f;
+                                    fRatio = 0.2f;
                                 }
-                                Global.PlayerInfo.fHurtRatio = fLen1;
+                                Global.PlayerInfo.fHurtRatio = fRatio;
                             }
                         }
                         else
                         {
-                            if (fLenA >= 2000.0f)
+                            if (fGap >= 2000.0f)
                             {
-                                var fLen1 = 1.0f - (fLenA / 1000) * 0.05f;
-                                if (fLen1 < 0.4f)
+                                var fRatio = 1.0f - (fGap / 1000) * 0.05f;
+                                if (fRatio < 0.4f)
                                 {
-                                    fLen1 = 0.4f;
+                                    fRatio = 0.4f;
                                 }
-                                Global.PlayerInfo.fHurtRatio = fLen1;
+                                Global.PlayerInfo.fHurtRatio = fRatio;
                             }
                         }
 
@@ -1487,8 +1485,8 @@ public class storyintroctrl : MonoBehaviour {
         }
         m_StoryInfoMsgBox.SetStoryFirstPassAwardCrytal(szAward);
 
-        var szrank = string.Format("第 {0} 关", m_CurrentStoryStage);
-        m_StoryInfoMsgBox.SetStoryTitleDescr(szrank);
+        var szStageTitle = string.Format("第 {0} 关", m_CurrentStoryStage);
+        m_StoryInfoMsgBox.SetStoryTitleDescr(szStageTitle);
 
         // Goes straight to the power check and intro. The info box filled in above is closed
         // there.
@@ -1535,13 +1533,13 @@ public class storyintroctrl : MonoBehaviour {
         m_StoryInfoMsgBox.SetStoryDescPicName(stInfoNode.m_BossSpriteName);
         m_StoryInfoMsgBox.SetStoryDescr(stInfoNode.m_Describ);
 
-        var nCurCCGCSum = stInfoNode.m_EnemyBattleVol;
-        m_StoryInfoMsgBox.SetStoryEnemyDesc(nCurCCGCSum);
+        var enemyBattleVol = stInfoNode.m_EnemyBattleVol;
+        m_StoryInfoMsgBox.SetStoryEnemyDesc(enemyBattleVol);
 
         m_StoryInfoMsgBox.SetStoryStoryOurMessage(Global.PlayerInfo.GetCurrentShipsATK());
 
-        var szrank = string.Format("第 {0} 关", m_CurrentStoryStage);
-        m_StoryInfoMsgBox.SetStoryTitleDescr(szrank);
+        var szStageTitle = string.Format("第 {0} 关", m_CurrentStoryStage);
+        m_StoryInfoMsgBox.SetStoryTitleDescr(szStageTitle);
 
         m_StoryInfoMsgBox.SetShow(true);
     }
@@ -1552,8 +1550,8 @@ public class storyintroctrl : MonoBehaviour {
     /// </summary>
     public void OnStoryMsgBoxPressed()
     {
-        var nCurCCGCSum = m_StoryCGInfoNode[m_CurrentStoryStage - 1].m_EnemyBattleVol;
-        if (m_CurrentStoryStage > 2 && Global.PlayerInfo.GetCurrentShipsATK() < nCurCCGCSum)
+        var enemyBattleVol = m_StoryCGInfoNode[m_CurrentStoryStage - 1].m_EnemyBattleVol;
+        if (m_CurrentStoryStage > 2 && Global.PlayerInfo.GetCurrentShipsATK() < enemyBattleVol)
         {
             m_CapabilityIncreasePanel_Hint.OnCallCapability(CAPABILITY_TYPE.Cap_Not_Enough);
             m_CapabilityIncreasePanel_Hint.gameObject.SetActive(true);
