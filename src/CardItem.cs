@@ -21,7 +21,7 @@ public class CardItem : MonoBehaviour
     [HideInInspector]
     public int moneyCount = 0;
 
-    public GachaCardCtrl CgchaCardManagerInstance { set { m_cardManager = value; } }
+    public GachaCardCtrl GachaCardManagerInstance { set { m_cardManager = value; } }
 
     public void init()
     {

@@ -32,12 +32,12 @@ public class GachaCardCtrl : MonoBehaviour
     {
         for (int i = 0; i < m_listCardItem.Count; i++ )
         {
-            m_listCardItem[i].CgchaCardManagerInstance = this;
+            m_listCardItem[i].GachaCardManagerInstance = this;
         }
 
-        foreach (CardItem gaCCard in m_listCardItem)
+        foreach (CardItem card in m_listCardItem)
         {
-            gaCCard.init();
+            card.init();
         }
 
         NGUITools.SetActive(lableText.gameObject, false);
@@ -48,33 +48,33 @@ public class GachaCardCtrl : MonoBehaviour
 
     void Disable()
     {
-        foreach (CardItem gaCCard in m_listCardItem)
+        foreach (CardItem card in m_listCardItem)
         {
-            gaCCard.init();
+            card.init();
         }
         gameObject.SetActive(false);
     }
 
     //n의 수만큼 1~n 까지의 랜덤한 수를 리턴해준다.
-    public int[] MonNum(int n)
+    public int[] GetShuffledNumbers(int n)
     {
-        int[] ti = new int[n];
+        int[] numbers = new int[n];
 
-        for (int i = 0; i < ti.Length; i++)
+        for (int i = 0; i < numbers.Length; i++)
         {
-            ti[i] = i + 1;
+            numbers[i] = i + 1;
         }
 
-        int[] ti1 = new int[n]; // 리턴값
-        for (int i = 0; i < ti1.Length; i++)
+        int[] shuffled = new int[n]; // 리턴값
+        for (int i = 0; i < shuffled.Length; i++)
         {
-            int RandomNum = UnityEngine.Random.Range(0, n);
-            ti1[i] = ti[RandomNum];
-            ti[RandomNum] = ti[n - 1];
+            int randomIndex = UnityEngine.Random.Range(0, n);
+            shuffled[i] = numbers[randomIndex];
+            numbers[randomIndex] = numbers[n - 1];
             n--;
         }
 
-        return ti1;
+        return shuffled;
     }
 
     /// <summary>
@@ -83,7 +83,7 @@ public class GachaCardCtrl : MonoBehaviour
     public void ShowAllCards()
     {
         //응모권은 5장으로 고정됨.
-        int[] ret = MonNum(5);
+        int[] ret = GetShuffledNumbers(5);
 
         //랜덤추가
         int count = 0;
@@ -91,27 +91,27 @@ public class GachaCardCtrl : MonoBehaviour
         NGUITools.SetActive(m_button, true);
         NGUITools.SetActive(m_exitbutton, true);
 
-        foreach (CardItem gaCCard in m_listCardItem)
+        foreach (CardItem card in m_listCardItem)
         {
-            if (gaCCard.isOpenThisCard == false)
+            if (card.isOpenThisCard == false)
             {
                 //랜덤으로 안열린카드 오픈해주기.
                 int randomValue = ret[count];
                 // 1~3까지 돈
                 if (randomValue <= 3)
                 {
-                    gaCCard.moneyCount = UnityEngine.Random.Range(50, 2668);
+                    card.moneyCount = UnityEngine.Random.Range(50, 2668);
                 }
                 else if (randomValue == 4)
                 {
-                    gaCCard.moneyCount = UnityEngine.Random.Range(50000, 69542);
+                    card.moneyCount = UnityEngine.Random.Range(50000, 69542);
                 }
                 else if (randomValue == 5)
                 {
-                    gaCCard.moneyCount = UnityEngine.Random.Range(100000, 139999);
+                    card.moneyCount = UnityEngine.Random.Range(100000, 139999);
                 }
                 
-                gaCCard.ForceOpenCard();
+                card.ForceOpenCard();
                 count++;
             }
         }

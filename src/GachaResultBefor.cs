@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class GachaResultBefor : MonoBehaviour {
 
-	enum BUTTON_ENEBLE
+	enum BUTTON_ENABLE
 	{
 		GACHA_BACK,
 		GACHA_RESTART,
@@ -262,9 +262,9 @@ public class GachaResultBefor : MonoBehaviour {
 		{
 			m_CheckTime += Time.deltaTime;
 			// Phase 2 rescales the spin step from this frame's length.
-			float tempdiceframe = m_iDiceFrame / m_fDelay;
-			tempdiceframe *= Time.deltaTime;
-			m_fFixTime = 1.0f / tempdiceframe;
+			float diceFrame = m_iDiceFrame / m_fDelay;
+			diceFrame *= Time.deltaTime;
+			m_fFixTime = 1.0f / diceFrame;
 			m_fFixTime = m_fFixTime / m_iMaxFrame;
 			//ㅇㅣ까지는 돌아감... 원래는 5초 기다리는데 어차피 결과값일찍뽑으니 프로그래스바 돌게해주려고 호출
 			UpdateProgressBar();
@@ -287,14 +287,13 @@ public class GachaResultBefor : MonoBehaviour {
 	{
 		// Segment m_iGachaCount lights once elapsed time passes its share; for example with 10
 		// bars and m_fProgressTime 5, bar 3 lights after 1.5 s.
-		float guagetime = m_fProgressTime / ProgressBarList.Length * m_iGachaCount;
-		float temppercent = m_EffectTime / m_fProgressTime * 100;
-		int percent = (int)temppercent;
+		float gaugeTime = m_fProgressTime / ProgressBarList.Length * m_iGachaCount;
+		int percent = (int)(m_EffectTime / m_fProgressTime * 100);
 		
-		if(m_EffectTime > guagetime)
+		if(m_EffectTime > gaugeTime)
 		{
-			Cube_Progress cur_Get= ProgressBarList[m_iGachaCount].GetComponent<Cube_Progress>();
-			cur_Get.GuageOnOff(true);
+			Cube_Progress progress= ProgressBarList[m_iGachaCount].GetComponent<Cube_Progress>();
+			progress.GuageOnOff(true);
 			// Index stops at the last bar so ProgressBarList is never read past its end.
 			if(m_iGachaCount < ProgressBarList.Length-1)
 			{
@@ -426,7 +425,7 @@ public class GachaResultBefor : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Plaies the effect.
+	/// Plays the effect.
 	/// </summary>
 	public void PlayEffect()
 	{
@@ -451,8 +450,8 @@ public class GachaResultBefor : MonoBehaviour {
 		
 		foreach (GameObject obj_gauge in ProgressBarList)
 		{
-			Cube_Progress cur_Get= obj_gauge.GetComponent<Cube_Progress>();
-			cur_Get.GuageOnOff(false);
+			Cube_Progress progress= obj_gauge.GetComponent<Cube_Progress>();
+			progress.GuageOnOff(false);
 		}
 	}
 
@@ -577,10 +576,9 @@ public class GachaResultBefor : MonoBehaviour {
 		
 		m_fCurrentTime = 0f;
 		m_iCurrentFrame = 0;
-		string Temp = CubeName + "{0}{1}";
 		// Resets the GameObject name only; the sprite shown changes on the next CubeAnimation
 		// step.
-		m_CubeDice.name = string.Format(Temp, 0 , 0);
+		m_CubeDice.name = string.Format(CubeName + "{0}{1}", 0 , 0);
 	}
 	
 	void CubeAnimation()

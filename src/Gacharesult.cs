@@ -132,7 +132,7 @@ public class Gacharesult : MonoBehaviour
             // A ticket result closes the whole cube screen, not only this panel.
             if (m_Tiket)
             {
-                m_Tiket = false;;
+                m_Tiket = false;
                 GachaParent.GachaResultBeforClose();
             }
         }
@@ -350,7 +350,7 @@ public class Gacharesult : MonoBehaviour
                                 
                             gachaitem.strSpriteName = data.IconResource;
                             gachaitem.ItemIcon_Sprite.transform.localScale = m_vItemSize;
-                            BottomUIdate();
+                            BottomUIUpdate();
                         }
                         break;
                     //파츠
@@ -369,10 +369,10 @@ public class Gacharesult : MonoBehaviour
                         gachaitem.strItemInfo2 = string.Empty;
                         gachaitem.strLevel = parts.ScriptGrade;
                         gachaitem.strEquip = parts.ScriptUsablePlane;
-						// Parts icons use atlaslist[1], which needs at least two entries.
+						// Parts icons use the lobby atlas, so atlaslist needs at least two entries.
 						if(gachaitem.ItemIcon_Sprite.atlas.name != "LOBBY_00")
 						{
-							gachaitem.ItemIcon_Sprite.atlas = atlaslist[1];
+							gachaitem.ItemIcon_Sprite.atlas = atlaslist[(int)GACHA_ATLAS.GACHA_LOBBY];
 						}
 						gachaitem.strSpriteName = parts.IconResource; 
 						gachaitem.ItemIcon_Sprite.transform.localScale = m_vPartsSize;
@@ -391,7 +391,7 @@ public class Gacharesult : MonoBehaviour
         return child;
     }
 
-    void BottomUIdate()
+    void BottomUIUpdate()
     {
         PlayerInfo player_Info = Global.PlayerInfo;
         if (player_Info != null)
