@@ -23,22 +23,22 @@ public class CouponManager : MonoBehaviour
     {
     }
 
-    private void GetGiftItem(PayPackageItem ppitem, out string textContent, string tweenMessge)
+    private void GetGiftItem(PayPackageItem ppitem, out string textContent, string tweenMessage)
     {
-        textContent = tweenMessge;
+        textContent = tweenMessage;
 
         PlayerInfo player_info = Global.PlayerInfo;
 
         if (null != player_info)
         {
             int count = ppitem.ItemIndexList.Length;
-            DataTableType return_value = QGameDataMgr.Get.GetDataTable(GAME_DATA_TYPE.eStore);
-            if (null != return_value)
+            DataTableType storeTable = QGameDataMgr.Get.GetDataTable(GAME_DATA_TYPE.eStore);
+            if (null != storeTable)
             {
                 for (int i = 0; i < count; i++)
                 {
                     int item_index = ppitem.ItemIndexList[i];
-                    foreach (QDataStore data in return_value.Values)
+                    foreach (QDataStore data in storeTable.Values)
                     {
                         if (data.StoreItemID == item_index)
                         {
@@ -76,9 +76,9 @@ public class CouponManager : MonoBehaviour
 
         if (null == player_info) return;
 
-        bool is_30_3_Plus = false;
+        bool isAlreadyOwned = false;
 
-        string tweenMessge = "恭喜您获得 ";
+        string tweenMessage = "恭喜您获得 ";
         if (m_PayPackageUIManager.PackageDic.ContainsKey(type))
         {
             PayPackageItem ppitem = m_PayPackageUIManager.PackageDic[type].GetComponent<PayPackageItem>();
@@ -90,7 +90,7 @@ public class CouponManager : MonoBehaviour
                         {
                             if (player_info.IsHaveBronze)
                             {
-                                is_30_3_Plus = true;
+                                isAlreadyOwned = true;
                             }
 
 
@@ -108,7 +108,7 @@ public class CouponManager : MonoBehaviour
                                         {
                                             if (first_data.BaseGroup == first_main_ship.Detail.BaseGroup)
                                             {
-                                                is_30_3_Plus = true;
+                                                isAlreadyOwned = true;
                                                 break;
                                             }
                                         }
@@ -116,7 +116,7 @@ public class CouponManager : MonoBehaviour
                                 }
                             }
 
-                            if (is_30_3_Plus == false)
+                            if (isAlreadyOwned == false)
                             {
                                 MainShipInfo main_ship = player_info.Inventory.FindMainShipByDataId(ppitem.PlaneId);
                                 if (main_ship != null)
@@ -136,17 +136,17 @@ public class CouponManager : MonoBehaviour
 
                                     player_info.IsHaveBronze = true;
                                     Global.FavorDataMng.SaveData();
-                                    tweenMessge += main_ship.Detail.PlaneName;
+                                    tweenMessage += main_ship.Detail.PlaneName;
 
                                 }
                             }
                             else
                             {
-                                CouponItemInfo couponlicense = ItemsInfo.transform.FindChild(CouponItemInfo.CouponType.CouponBronzeGift.ToString()).gameObject.GetComponent<CouponItemInfo>();
-                                if (null != couponlicense)
+                                CouponItemInfo couponInfo = ItemsInfo.transform.FindChild(CouponItemInfo.CouponType.CouponBronzeGift.ToString()).gameObject.GetComponent<CouponItemInfo>();
+                                if (null != couponInfo)
                                 {
-                                    player_info.Core = player_info.Core + couponlicense.ReplaceCore;
-                                    tweenMessge = tweenMessge + couponlicense.ReplaceCore.ToString() + " 金币";
+                                    player_info.Core = player_info.Core + couponInfo.ReplaceCore;
+                                    tweenMessage = tweenMessage + couponInfo.ReplaceCore.ToString() + " 金币";
                                 }
                             }
 
@@ -158,7 +158,7 @@ public class CouponManager : MonoBehaviour
                         {
                             if (player_info.IsHaveSilver)
                             {
-                                is_30_3_Plus = true;
+                                isAlreadyOwned = true;
                             }
 
                             DataTableType data_table = QGameDataMgr.Get.GetDataTable(GAME_DATA_TYPE.eSubAbility);
@@ -175,7 +175,7 @@ public class CouponManager : MonoBehaviour
                                         {
                                             if (data.BaseSubID == sub.Detail.BaseSubID)
                                             {
-                                                is_30_3_Plus = true;
+                                                isAlreadyOwned = true;
                                                 break;
                                             }
                                         }
@@ -184,7 +184,7 @@ public class CouponManager : MonoBehaviour
                             }
 
 
-                            if (is_30_3_Plus == false)
+                            if (isAlreadyOwned == false)
                             {
                                 SubShipInfo sub = player_info.Inventory.FindSubShipByDataId(ppitem.PlaneId);
                                 if (null != sub)
@@ -197,18 +197,18 @@ public class CouponManager : MonoBehaviour
                                     }
 
                                     player_info.IsHaveSilver = true;
-                                    tweenMessge += sub.Detail.SubName;
+                                    tweenMessage += sub.Detail.SubName;
                                 }
                                 else
                                 {
-                                    DataTableType return_value = QGameDataMgr.Get.GetDataTable(GAME_DATA_TYPE.eSubAbility);
+                                    DataTableType subTable = QGameDataMgr.Get.GetDataTable(GAME_DATA_TYPE.eSubAbility);
                                     QDataSubAbility second_data = QGameDataMgr.Get.FindSubAbilityData(ppitem.PlaneId);
-                                    if (return_value != null && second_data != null)
+                                    if (subTable != null && second_data != null)
                                     {
-                                        foreach (QDataSubAbility data2 in return_value.Values)
+                                        foreach (QDataSubAbility eachSub in subTable.Values)
                                         {
 
-                                            SubShipInfo sub_ship = player_info.Inventory.FindSubShipByDataId(data2.SubID);
+                                            SubShipInfo sub_ship = player_info.Inventory.FindSubShipByDataId(eachSub.SubID);
                                             if (null != sub_ship)
                                             {
                                                 if (second_data.BaseSubID == sub_ship.Detail.BaseSubID)
@@ -244,7 +244,7 @@ public class CouponManager : MonoBehaviour
                                             LevelId = second_data.UpgradeBase
                                         };
                                         player_info.Inventory.Add(added_sub_ship);
-                                        tweenMessge += second_data.SubName;
+                                        tweenMessage += second_data.SubName;
 
                                         if (Global.LobbyPanelType == TopMenuEvent.TopMenuPanelType.Panel_Hanger)
                                         {
@@ -258,11 +258,11 @@ public class CouponManager : MonoBehaviour
                             }
                             else
                             {
-                                CouponItemInfo couponlicense = ItemsInfo.transform.FindChild(CouponItemInfo.CouponType.CouponSliverGift.ToString()).gameObject.GetComponent<CouponItemInfo>();
-                                if (null != couponlicense)
+                                CouponItemInfo couponInfo = ItemsInfo.transform.FindChild(CouponItemInfo.CouponType.CouponSliverGift.ToString()).gameObject.GetComponent<CouponItemInfo>();
+                                if (null != couponInfo)
                                 {
-                                    player_info.Core = player_info.Core + couponlicense.ReplaceCore;
-                                    tweenMessge = tweenMessge + couponlicense.ReplaceCore.ToString() + " 金币";
+                                    player_info.Core = player_info.Core + couponInfo.ReplaceCore;
+                                    tweenMessage = tweenMessage + couponInfo.ReplaceCore.ToString() + " 金币";
                                 }
                             }
                             break;
@@ -271,14 +271,14 @@ public class CouponManager : MonoBehaviour
                         {
                             player_info.Core += ppitem.Core;
                             player_info.Crystal += ppitem.Crystal;
-                            tweenMessge = tweenMessge + ppitem.Core.ToString() + " 金币" + ppitem.Crystal.ToString() + " 钻石";
+                            tweenMessage = tweenMessage + ppitem.Core.ToString() + " 金币" + ppitem.Crystal.ToString() + " 钻石";
                             break;
                         }
                 }
 
                 string textContent = string.Empty;
 
-                GetGiftItem(ppitem, out textContent, tweenMessge);
+                GetGiftItem(ppitem, out textContent, tweenMessage);
 
                 SetSuccessInfo(textContent);
             }
@@ -293,18 +293,18 @@ public class CouponManager : MonoBehaviour
         CouponItemInfo fastbomb = ItemsInfo.transform.FindChild(CouponItemInfo.CouponType.CouponFastBomb.ToString()).gameObject.GetComponent<CouponItemInfo>();
         if (null != fastbomb)
         {
-            string tweenMessge = "恭喜您获得";
+            string tweenMessage = "恭喜您获得";
             PlayerInfo player_info = Global.PlayerInfo;
             if (null != player_info)
             {
                 int count = fastbomb.ItemIndexList.Length;
-                DataTableType return_value = QGameDataMgr.Get.GetDataTable(GAME_DATA_TYPE.eStore);
-                if (null != return_value)
+                DataTableType storeTable = QGameDataMgr.Get.GetDataTable(GAME_DATA_TYPE.eStore);
+                if (null != storeTable)
                 {
                     for (int i = 0; i < count; i++)
                     {
                         int item_index = fastbomb.ItemIndexList[i];
-                        foreach (QDataStore data in return_value.Values)
+                        foreach (QDataStore data in storeTable.Values)
                         {
                             if (data.StoreItemID == item_index)
                             {
@@ -313,7 +313,7 @@ public class CouponManager : MonoBehaviour
                                 {
                                     value = fastbomb.ItemIndexCount[i];
 
-                                    tweenMessge += "+" + value.ToString() + data.GoodsName;
+                                    tweenMessage += "+" + value.ToString() + data.GoodsName;
                                 }
 
                                 ItemInfo item = player_info.Inventory.FindStoreItem(item_index);
@@ -334,7 +334,7 @@ public class CouponManager : MonoBehaviour
                     }
                 }
             }
-            SetSuccessInfo(tweenMessge);
+            SetSuccessInfo(tweenMessage);
         }
     }
 
@@ -348,10 +348,10 @@ public class CouponManager : MonoBehaviour
         {
             Global.PlayerInfo.Crystal = Global.PlayerInfo.Crystal + data.Cash;
 
-            string tweenMessge = "恭喜您获得";
-            tweenMessge += data.Cash + " 钻石";
+            string tweenMessage = "恭喜您获得";
+            tweenMessage += data.Cash + " 钻石";
 
-            SetSuccessInfo(tweenMessge);
+            SetSuccessInfo(tweenMessage);
         }
     }
 

@@ -279,11 +279,11 @@ public class EventStartAndReady : MonoBehaviour
 
     void ChooseGameModeLevel(REQ_START_V31 data)
     {
-        GameObject chooseModeAndLevelPopUlPanel = Global.UtilFunction.GetChild_AtLobby("SelectModeLevelPanel");
+        GameObject chooseModeAndLevelPopUpPanel = Global.UtilFunction.GetChild_AtLobby("SelectModeLevelPanel");
 
-        if (chooseModeAndLevelPopUlPanel != null)
+        if (chooseModeAndLevelPopUpPanel != null)
         {
-            SelectModeLevel selectModePanel = chooseModeAndLevelPopUlPanel.GetComponent<SelectModeLevel>();
+            SelectModeLevel selectModePanel = chooseModeAndLevelPopUpPanel.GetComponent<SelectModeLevel>();
 
             if (selectModePanel != null)
             {
@@ -312,7 +312,7 @@ public class EventStartAndReady : MonoBehaviour
         data.mode = SetupDataInfo.Get.ModeLevel;
 
 
-        if (data.mode == 2)
+        if (data.mode == (int)MODE_LEVEL_TYPE.HELL)
         {
             data.modelevel = Global.PlayerInfo.HellModeCurrentLevel;
         }
@@ -375,11 +375,11 @@ public class EventStartAndReady : MonoBehaviour
             GameObject warpPopUp = Global.UtilFunction.GetChild_AtLobby("LobbyWarpModePanel");
             if (warpPopUp != null)
             {
-                WarpModePanel guide_line = warpPopUp.GetComponent<WarpModePanel>();
+                WarpModePanel warpModePanel = warpPopUp.GetComponent<WarpModePanel>();
 
-                if (guide_line != null)
+                if (warpModePanel != null)
                 {
-                    guide_line.SetWarpModePanelData();
+                    warpModePanel.SetWarpModePanelData();
                 }
 
                 NGUITools.SetActive(warpPopUp, true);
@@ -410,10 +410,10 @@ public class EventStartAndReady : MonoBehaviour
         GameObject loading_ui = Global.UtilFunction.GetChild_AtLobby("UILoadingView");
         if (null != loading_ui)
         {
-            UILoadingView returnvalue = loading_ui.GetComponent<UILoadingView>();
-            if (null != returnvalue)
+            UILoadingView loadingView = loading_ui.GetComponent<UILoadingView>();
+            if (null != loadingView)
             {
-                returnvalue.LoadingPop(string.Empty);
+                loadingView.LoadingPop(string.Empty);
             }
         }
     }

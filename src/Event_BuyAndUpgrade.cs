@@ -58,9 +58,9 @@ public class Event_BuyAndUpgrade : MonoBehaviour
             return;
         }
 
-        bool isEnable = (ButtonType == BuyAndUpgrade.Type_BuyDisable ||
+        bool isEnable = !(ButtonType == BuyAndUpgrade.Type_BuyDisable ||
                         ButtonType == BuyAndUpgrade.Type_UpgradeDisable||
-                        ButtonType == BuyAndUpgrade.Type_ClassUpgradeDisable) ? false : true;
+                        ButtonType == BuyAndUpgrade.Type_ClassUpgradeDisable);
 
         btn.isEnabled = isEnable;
 

@@ -532,12 +532,10 @@ public class FavorPanel : MonoBehaviour
         }
 
         DraggablePanel.RestrictWithinBounds(true);
-        SpringPanel panel1 = panel.GetComponent<SpringPanel>();
-        if (null != panel1)
+        SpringPanel springPanel = panel.GetComponent<SpringPanel>();
+        if (null != springPanel)
         {
-            Vector3 target = panel1.target;
-            target.Set(0, 0, 0);
-            panel1.target = target;
+            springPanel.target = Vector3.zero;
         }
         panel.widgetsAreStatic = wasStatic;
         

@@ -18,7 +18,7 @@ public class GameModeMgr : MonoSingleton<GameModeMgr>
 	
 	}
 
-    void IsPaySub(SubShipInfo ship)
+    void ShowPaySub(SubShipInfo ship)
     {
         if (ship.IsLocked)
         {
@@ -44,7 +44,7 @@ public class GameModeMgr : MonoSingleton<GameModeMgr>
         }
     }
 
-    void IsPayPlane(MainShipInfo ship)
+    void ShowPayPlane(MainShipInfo ship)
     {
         if (ship.IsLocked)
         {
@@ -73,14 +73,14 @@ public class GameModeMgr : MonoSingleton<GameModeMgr>
     {
         if (Global.PlayerInfo.CurrentMainShip.IsLocked)
         {
-            IsPayPlane(Global.PlayerInfo.CurrentMainShip);
+            ShowPayPlane(Global.PlayerInfo.CurrentMainShip);
             TopMenu.SendMessage("OnSelectModeBack");
         }
         else if (Global.PlayerInfo.CurrentSub != null)
         {
             if (Global.PlayerInfo.CurrentSub.IsLocked)
             {
-                IsPaySub(Global.PlayerInfo.CurrentSub);
+                ShowPaySub(Global.PlayerInfo.CurrentSub);
                 TopMenu.SendMessage("OnSelectModeBack");
             }
             else

@@ -67,10 +67,10 @@ public class RewardPanel : MonoBehaviour {
 				receivePanel.SetActive(true);
 			}
 		}
-		GameObject ef = ItemArray[dayIndex].transform.FindChild("Panel_Effect").gameObject;
-		if(null!=ef)
+		GameObject effect = ItemArray[dayIndex].transform.FindChild("Panel_Effect").gameObject;
+		if(null!=effect)
 		{
-			ef.SetActive(true);
+			effect.SetActive(true);
 		}
 		ReceiveButton.SetActive(true);
 	}
@@ -86,7 +86,7 @@ public class RewardPanel : MonoBehaviour {
 			bool addSucc = false;
 			bool isHavePlane = false;
 			if(player!=null){
-				RewardVerify rewardVerily = VerifyPanel.GetComponent<RewardVerify>();
+				RewardVerify rewardVerify = VerifyPanel.GetComponent<RewardVerify>();
 				int rewardIndex = 0;
 				switch(itemInfo.Reward_Type){
 				case RewardItemInfo.REWARD_TYPE.RewardCore:
@@ -103,8 +103,8 @@ public class RewardPanel : MonoBehaviour {
 						Debug.LogError("RewardItemInfo RandomItemIndex.Length <= 0");
 						return;
 					}
-					int ranArrayIndex =itemInfo.RandomItemIndex.Length;
-					int randomIndex =  UnityEngine.Random.Range(0,ranArrayIndex);
+					int randomCount =itemInfo.RandomItemIndex.Length;
+					int randomIndex =  UnityEngine.Random.Range(0,randomCount);
 					rewardIndex = itemInfo.RandomItemIndex[randomIndex];
 					break;
 				case RewardItemInfo.REWARD_TYPE.RewardPlaneOrItemOne:
@@ -171,15 +171,14 @@ public class RewardPanel : MonoBehaviour {
 				}
 				// The login streak is saved only after a reward was actually granted and the
 				// confirmation panel exists.
-				if ((null != rewardVerily)&&(addSucc)) 
+				if ((null != rewardVerify)&&(addSucc)) 
 				{
 					QUseNetworkHelper.Get.BottomUIUpdate();
 					VerifyPanel.SetActive(true);
-					rewardVerily.SetInfo(rewardIndex,itemInfo.item_count,itemInfo.Reward_Type,isHavePlane);
+					rewardVerify.SetInfo(rewardIndex,itemInfo.item_count,itemInfo.Reward_Type,isHavePlane);
 					
 					//更新时间
-					DateTime now = DateTime.Now;
-					player.LastLoginTime = now;		//保存当前登陆时间
+					player.LastLoginTime = DateTime.Now;		//保存当前登陆时间
 					// The streak is capped at seven.
 					player.SuccessiveLoginDays = dayIndex + 1;
 					if (player.SuccessiveLoginDays >= 7)

@@ -24,19 +24,19 @@ public class RewardVerify : MonoBehaviour {
 	{
 		// Coin defaults; the branches below replace atlas, icon and name for other reward types.
 		itemSprite.atlas = atlaslist[(int)REWARD_ATLAS.REWARD_LOBBY_03];
-		string looksName = "金币";
+		string displayName = "金币";
 		string icon = "money";
 		if(Reward_Type != RewardItemInfo.REWARD_TYPE.RewardCore && 
 		   Reward_Type != RewardItemInfo.REWARD_TYPE.RewardPlaneOrItemOne){			//物品
 			itemSprite.atlas = atlaslist[(int)REWARD_ATLAS.REWARD_COMMON_00];
-			icon = GetIcon(index, out looksName);
+			icon = GetIcon(index, out displayName);
 		}
 		//已存在 飞机 随机转换为 物品，但提示仍显示飞机带来的提示
 		if(Reward_Type == RewardItemInfo.REWARD_TYPE.RewardItemOne && isHavePlane){
 			QDataMessage planeData = QGameDataMgr.Get.FindMessage(192);
 			if (planeData != null)
 			{
-				CommonMessageBox.Get.SendMsg(string.Format(planeData.Context, count, looksName), CommonMessageBox.MessageType.Message_NON);
+				CommonMessageBox.Get.SendMsg(string.Format(planeData.Context, count, displayName), CommonMessageBox.MessageType.Message_NON);
 			}
 		}
 		//飞机或物品
@@ -49,13 +49,13 @@ public class RewardVerify : MonoBehaviour {
 			if (null != ship)
 			{
 				icon = ship.Detail.Icon_Resource;
-				looksName = ship.Detail.PlaneName;
+				displayName = ship.Detail.PlaneName;
 			}
 		}
 		
 		itemSprite.spriteName = icon;
 		itemSprite.MakePixelPerfect();
-		countLabel.text = looksName + " x " + count.ToString();
+		countLabel.text = displayName + " x " + count.ToString();
 	}
 	/// <summary>
 	/// Returns empty icon and name when no store entry matches index.
